@@ -1,0 +1,104 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DarkTonic.MasterAudio;
+using UnityEngine.EventSystems;
+
+[RequireComponent(typeof(EventTrigger))]
+public class ButtonSound : MonoBehaviour {
+
+	public string buttonUpSound = "ButtonUp";
+	public string buttonDownSound = "ButtonDown";
+	private bool pressed = false;
+	public bool dontAddTrigger = false;
+
+	public bool debug;
+	private PlaySoundResult downResult;
+	private bool upQueued;
+
+	void Awake() {
+		// With dontAddTrigger set, no pointer events are wired here.
+		if(dontAddTrigger)
+			return;
+		
+		EventTrigger trigger = GetComponent<EventTrigger>();
+		EventTrigger.Entry entry = new EventTrigger.Entry();
+		entry.eventID = EventTriggerType.PointerDown;
+		entry.callback.AddListener((eventData) => { ButtonDown(); });
+		trigger.triggers.Add(entry);
+
+		EventTrigger.Entry entry1 = new EventTrigger.Entry();
+		entry1.eventID = EventTriggerType.PointerUp;
+		entry1.callback.AddListener((eventData) => { ButtonUp(); });
+		trigger.triggers.Add(entry1);
+
+		EventTrigger.Entry entry2 = new EventTrigger.Entry();
+		entry2.eventID = EventTriggerType.PointerEnter;
+		entry2.callback.AddListener((eventData) => { ButtonEnter(); });
+		trigger.triggers.Add(entry2);
+
+		EventTrigger.Entry entry3 = new EventTrigger.Entry();
+		entry3.eventID = EventTriggerType.PointerExit;
+		entry3.callback.AddListener((eventData) => { ButtonExit(); });
+		trigger.triggers.Add(entry3);
+
+	}
+
+	public void ButtonDown() {
+		DownSound();
+		pressed = true;
+	}
+	void ButtonUp() {
+		if (pressed) {
+			UpSound();
+			pressed = false;
+		}
+	}
+
+	public void ButtonExit() {
+		// Pressed stays true, so returning to the button replays the down sound and a later
+		// release still plays the up sound.
+		if(pressed)
+			UpSound();
+	}
+
+	public void ButtonEnter() {
+		if(pressed)
+			DownSound();
+	}
+
+
+	[ContextMenu("ButtonUp")]
+	void UpSound() {
+		if(debug)
+			Debug.Log(name+" button up");
+
+		// If the down sound is still playing, the up sound waits for it to end instead of
+		// overlapping.
+		if(downResult.ActingVariation.IsPlaying) {
+			upQueued = true;
+			WaitForDownFinish();
+		} else {
+			MasterAudio.PlaySound(buttonUpSound);
+			upQueued = false;
+		}
+	}
+
+	void DownFnished() {
+	}
+
+	[ContextMenu("ButtonDown")]
+	void DownSound() {
+		if(debug)
+			Debug.Log(name+" button down");
+		downResult = MasterAudio.PlaySound(buttonDownSound);
+	}
+
+	void WaitForDownFinish() {
+		if(downResult.ActingVariation.IsPlaying) {
+			// Polls once per fixed timestep until the down sound stops, then plays the up sound.
+			Invoke("WaitForDownFinish",Time.fixedDeltaTime);
+		} else {
+			UpSound();
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using uFrame.MVVM;
+
+namespace Draterex
+{
+	/// <summary>
+	/// Carries no data beyond what ViewModelCommand itself holds.
+	/// </summary>
+	public class RacerListStopCommand : ViewModelCommand
+	{
+	}
+}

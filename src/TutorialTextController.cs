@@ -1,0 +1,7 @@
+namespace Draterex {
+    public class TutorialTextController : TutorialTextControllerBase {
+        public override void InitializeTutorialText(TutorialTextViewModel viewModel) {
+            base.InitializeTutorialText(viewModel);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+// Stand-in for Unity's UnityEngine.Resources and TextAsset: text files read from <app folder>/Resources/<path>.json|.txt.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        public TextAsset() { }
+        public TextAsset(string text) { this.text = text; }
+        public string text { get; }
+        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text ?? "");
+        public override string ToString() => text;
+    }
+
+    public static class Resources
+    {
+        public static Object Load(string path) => Load(path, typeof(Object));
+        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+        public static Object Load(string path, Type type)
+        {
+            if (!type.IsAssignableFrom(typeof(TextAsset))) return null;
+            var root = Path.Combine(AppContext.BaseDirectory, "Resources");
+            foreach (var ext in new[] { ".json", ".txt", ".bytes", "" })
+            {
+                var file = Path.Combine(root, path + ext);
+                if (File.Exists(file)) return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
+            }
+            return null;
+        }
+    }
+}

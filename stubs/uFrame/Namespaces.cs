@@ -1,0 +1,20 @@
+// Stand-in for uFrame 1.x namespaces that the game's files only import (nothing in them is used).
+namespace uFrame.MVVM.ViewModels { internal static class NamespaceMarker { } }
+namespace uFrame.MVVM.Attributes { internal static class NamespaceMarker { } }
+namespace uFrame.MVVM.Signals { internal static class NamespaceMarker { } }
+namespace uFrame.MVVM.Commands { internal static class NamespaceMarker { } }
+namespace uFrame.MVVM.Extentions { internal static class NamespaceMarker { } }
+namespace uFrame.Attributes { internal static class NamespaceMarker { } }
+namespace uFrame.Build { internal static class NamespaceMarker { } }
+namespace uFrame.ECS { internal static class NamespaceMarker { } }
+namespace uFrame.Services { internal static class NamespaceMarker { } }
+namespace uFrame.Hierarchy { internal static class NamespaceMarker { } }
+namespace uFrame.Kernel.Serialization { internal static class NamespaceMarker { } }
+namespace uFrame.Serialization.ViewModels { internal static class NamespaceMarker { } }
+namespace uFrame.Serialization.Surrogates { internal static class NamespaceMarker { } }
+namespace uFrame.And.uScreens { internal static class NamespaceMarker { } }
+namespace uFrame.And.uScreens.Bindings { internal static class NamespaceMarker { } }
+namespace uFrame.And.uScreens.MVVM { internal static class NamespaceMarker { } }
+namespace uFrame.And.uScreens.MVVM.Attributes { internal static class NamespaceMarker { } }
+namespace uFrame.And.uScreens.MVVM.Services { internal static class NamespaceMarker { } }
+namespace Invert.Core.GraphDesigner { internal static class NamespaceMarker { } }

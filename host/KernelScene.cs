@@ -15,11 +15,20 @@ namespace Host
         /// <summary>System loaders, in child order.</summary>
         public static readonly Type[] Loaders =
         {
+            typeof(Draterex.GameCoreLoader),
+            typeof(Draterex.SettingsSystemLoader),
+            typeof(Draterex.ProgressionSystemLoader),
+            typeof(Draterex.GameStoreSystemLoader),
         };
 
         /// <summary>Services, in child order. ValueLoaderService comes first and is registered by instance.</summary>
         public static readonly Type[] Services =
         {
+            typeof(Draterex.SettingsService),
+            typeof(Draterex.StatService),
+            typeof(Draterex.ProgressionService),
+            typeof(Draterex.InventoryService),
+            typeof(Draterex.GameStoreService),
         };
 
         public static GameObject Build()

@@ -11,6 +11,8 @@ namespace Host
         public static void Build()
         {
             var root = new GameObject("Menu");
+            SettingsScreen.Build(root);
+            GarageScreen.Build(root);
         }
     }
 }

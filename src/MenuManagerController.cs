@@ -407,11 +407,11 @@ namespace Draterex
             if (_debug)
                 UnityEngine.Debug.Log("Add transition: " + arg);
 
-            // _addMenu is never reset here, so every later TransitionSimul also keeps the outgoing
-            // menu in the stack.
             _addMenu = true;
 
             menuManager.TransitionSimul.OnNext(new TransitionSimulCommand { Argument = arg });
+
+            _addMenu = false;
 
            
         }

@@ -105,7 +105,8 @@ namespace Draterex {
                 actor.Stats.Add(stat);
             }
 
-            // New actors are saved right away, so later lookups load them from the save file.
+            // New actors are kept and saved right away, so later lookups find this same instance.
+            _actors.Add(actor);
             SaveProgressive(actor);
             return actor;
         }

@@ -68,6 +68,10 @@ namespace Draterex
 
             Container.RegisterController<AudioSettingsController>(this.AudioSettingsController);
 
+            Container.RegisterViewModelManager<SettingItemViewModel>(new ViewModelManager<SettingItemViewModel>());
+
+            Container.RegisterController<SettingItemController>(Container.CreateInstance(typeof(SettingItemController)) as SettingItemController);
+
             // Reading AudioSettings here creates the view model if it does not exist yet.
             Container.RegisterViewModel(AudioSettings, "AudioSettings");
 

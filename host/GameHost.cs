@@ -27,10 +27,13 @@ namespace Host
         {
             FrameLoop.Reset();
             SceneManager.Builders[MenuSceneName] = MenuScene.Build;
+            RaceScene.Register();
+            // Unity opens the menu scene and the kernel comes with it, so the menu scene is the
+            // active scene when the kernel starts (the menu manager unloads it on a scene change).
+            SceneManager.LoadScene(MenuSceneName);
             Kernel = KernelScene.Build();
             RunUntil(() => uFrame.Kernel.uFrameKernel.IsKernelLoaded, 10f);
             _out.WriteLine("kernel loaded: " + KernelScene.Describe(Kernel));
-            SceneManager.LoadScene(MenuSceneName, LoadSceneMode.Additive);
             Frames(2);
         }
 

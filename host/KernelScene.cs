@@ -16,9 +16,16 @@ namespace Host
         public static readonly Type[] Loaders =
         {
             typeof(Draterex.GameCoreLoader),
+            typeof(Draterex.TMRCoreSystemLoader),
+            typeof(Draterex.MenuSystemLoader),
             typeof(Draterex.SettingsSystemLoader),
+            typeof(Draterex.EnergySystemLoader),
+            typeof(Draterex.ConsumableSystemLoader),
             typeof(Draterex.ProgressionSystemLoader),
+            typeof(Draterex.RaceManagementSystemLoader),
+            typeof(Draterex.TutorialSystemLoader),
             typeof(Draterex.GameStoreSystemLoader),
+            typeof(Draterex.AdSystemLoader),
         };
 
         /// <summary>Services, in child order. ValueLoaderService comes first and is registered by instance.</summary>
@@ -28,7 +35,14 @@ namespace Host
             typeof(Draterex.StatService),
             typeof(Draterex.ProgressionService),
             typeof(Draterex.InventoryService),
+            typeof(Draterex.PurchaseService),
+            typeof(Draterex.AdService),
+            typeof(Draterex.EnergyService),
+            typeof(Draterex.ConsumableService),
+            typeof(Draterex.TMRCoreService),
+            typeof(Draterex.RaceManagerService),
             typeof(Draterex.GameStoreService),
+            typeof(Draterex.TutorialService),
         };
 
         public static GameObject Build()

@@ -68,10 +68,10 @@ namespace Draterex
                 }
                 viewModel.ActiveConsumables.Add(c);
             }
+            this.InventoryService.RemoveResource("Player", "Gold", viewModel.ActivationCost);
             viewModel.SelectedConsumables.Clear();
             viewModel.AdWatched = false;
             this.MenuManager.ExecuteTransitionSimul("HUD");
-            this.InventoryService.RemoveResource("Player", "Gold", viewModel.ActivationCost);
         }
         
         public override void SelectConsumable(ConsumableManagerViewModel viewModel, ConsumableViewModel arg) {

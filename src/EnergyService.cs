@@ -297,6 +297,8 @@ namespace Draterex
                 if (lifesGained > 0)
                 {
                     GainEnergy(lifesGained);
+                    // The part of the next interval already waited is kept.
+                    SetPreviousEnergyGainTime(0, -(int)(timeSpan.TotalSeconds - lifesGained * defaultTimer));
                 }
             }
 

@@ -38,6 +38,8 @@ namespace Draterex
             {
                 maskCanvas = GetComponent<CanvasGroup>();
             }
+            // A fade-out still running from the previous section would hide the mask when done.
+            LeanTween.cancel(gameObject);
             // Alpha is zeroed before activation so the mask never shows a frame at full opacity.
             maskCanvas.alpha = 0f;
             gameObject.SetActive(true);

@@ -66,10 +66,10 @@ namespace Draterex
         /// </summary>
         public override void CancelSection(TutorialSectionViewModel viewModel) {
             base.CancelSection(viewModel);
-            var part = viewModel.Parts[viewModel.PartIndex];
-            if(debug) Debug.Log("Canceling " + part.Identifier);
             viewModel.Canceling = true;
             if (viewModel.PartIndex < viewModel.Parts.Count) {
+                var part = viewModel.Parts[viewModel.PartIndex];
+                if(debug) Debug.Log("Canceling " + part.Identifier);
                 viewModel.Parts[viewModel.PartIndex].ExecuteFinishPart();
             }
             Observable.Timer(TimeSpan.FromSeconds(1)).Subscribe(_ => viewModel.Canceling = false);

@@ -70,6 +70,7 @@ namespace UnityEngine
         static object Remap(object value, Dictionary<Object, Object> map)
         {
             if (value is Object o) return map.TryGetValue(o, out var m) ? m : o;
+            if (value is Events.UnityEventBase ev) return RemapEvent(ev, map);
             if (value is IList list && value.GetType().IsGenericType && !(value is Array))
             {
                 var copy = (IList)Activator.CreateInstance(value.GetType());
@@ -83,6 +84,24 @@ namespace UnityEngine
                 return copy;
             }
             return value;
+        }
+
+        // Like the listeners wired in the editor: the copy gets its own event, and a listener that
+        // calls a component of the copied tree calls the copy's component.
+        static object RemapEvent(Events.UnityEventBase ev, Dictionary<Object, Object> map)
+        {
+            var copy = Activator.CreateInstance(ev.GetType());
+            for (var t = ev.GetType(); t != null; t = t.BaseType)
+            {
+                var field = t.GetField("listeners", Fields);
+                if (field == null) continue;
+                var to = (IList)field.GetValue(copy);
+                foreach (Delegate d in (IList)field.GetValue(ev))
+                    to.Add(d.Target is Object target && map.TryGetValue(target, out var mapped)
+                        ? Delegate.CreateDelegate(d.GetType(), mapped, d.Method)
+                        : d);
+            }
+            return copy;
         }
     }
 }

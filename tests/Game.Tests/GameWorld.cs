@@ -15,11 +15,14 @@ namespace Game.Tests
         public readonly GameHost Host;
         public readonly StringWriter Output = new StringWriter();
 
-        public GameWorld(string saveDir = null)
+        /// <param name="tutorial">false: a new save already has the menu tutorial finished, so that it
+        /// does not start (and block the menus) when the Garage comes into focus.</param>
+        public GameWorld(string saveDir = null, bool tutorial = false)
         {
             SaveDir = saveDir ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(SaveDir);
             Environment.SetEnvironmentVariable("GAME_SAVE_DIR", SaveDir);
+            if (saveDir == null && !tutorial) ES2.Save(true, "tutorial?tag=tutorial_finished_MenuTutorial");
             Host = new GameHost(Output);
             Host.Start();
         }

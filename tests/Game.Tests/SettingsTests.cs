@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using System.Linq;
 using DarkTonic.MasterAudio;
 using Host;
 using Xunit;
@@ -13,6 +10,15 @@ namespace Game.Tests
         const string Music = "Settings?tag=music_enabled";
         const string Sound = "Settings?tag=sound_enabled";
 
+        /// <summary>The player opens the settings pop-up from the Garage.</summary>
+        static GameWorld OpenSettings(GameWorld w)
+        {
+            w.Do("wait 1");
+            w.Do("tap Menu/Garage/SettingsButton");
+            w.Do("wait 1");
+            return w;
+        }
+
         static float CarSoundVolume()
         {
             return PlayerCommands.Find("Menu/Settings/AudioSettings").GetComponent<IRDSSoundController>().masterVolume;
@@ -21,7 +27,7 @@ namespace Game.Tests
         [Fact]
         public void StartWithNoSave_SavesTheDefaultsAndTurnsTheSoundOn()
         {
-            var w = new GameWorld();
+            var w = OpenSettings(new GameWorld());
 
             Assert.True(ES2.Load<bool>(Music));
             Assert.True(ES2.Load<bool>(Sound));
@@ -33,13 +39,13 @@ namespace Game.Tests
         [Fact]
         public void MusicToggledOff_IsSavedAndStaysOffAfterRestart()
         {
-            var w = new GameWorld();
+            var w = OpenSettings(new GameWorld());
 
             w.Do("toggle Menu/Settings/MusicToggle off");
             Assert.False(ES2.Load<bool>(Music));
             Assert.Equal(0f, MasterAudio.PlaylistMasterVolume);
 
-            w = w.Restart();
+            w = OpenSettings(w.Restart());
             Assert.Contains("Menu/Settings/MusicToggle: off", w.Screen());
             Assert.Equal(0f, MasterAudio.PlaylistMasterVolume);
         }
@@ -47,13 +53,13 @@ namespace Game.Tests
         [Fact]
         public void SoundToggledOff_MutesTheUIBusAndTheCarsFromTheNextStart()
         {
-            var w = new GameWorld();
+            var w = OpenSettings(new GameWorld());
 
             w.Do("toggle Menu/Settings/SoundToggle off");
             Assert.False(ES2.Load<bool>(Sound));
             Assert.Contains("UI", MasterAudio.MutedBuses);
 
-            w = w.Restart();
+            w = OpenSettings(w.Restart());
             Assert.Contains("Menu/Settings/SoundToggle: off", w.Screen());
             Assert.Contains("UI", MasterAudio.MutedBuses);
             Assert.Equal(0f, CarSoundVolume());
@@ -62,7 +68,7 @@ namespace Game.Tests
         [Fact]
         public void Refresh_ReadsTheSaveElseTheDefault()
         {
-            var w = new GameWorld();
+            var w = OpenSettings(new GameWorld());
 
             ES2.Save(false, Music);
             w.Do("call Menu/Settings/MusicToggle SettingToggle.ExecuteRefreshValue");
@@ -76,7 +82,7 @@ namespace Game.Tests
         [Fact]
         public void ButtonSound_PlaysUpOnlyAfterTheDownSoundHasStopped()
         {
-            var w = new GameWorld();
+            var w = OpenSettings(new GameWorld());
             MasterAudio.SoundsPlayed.Clear();
 
             w.Do("hold Menu/Settings/Button");
@@ -87,17 +93,18 @@ namespace Game.Tests
             Assert.Equal(new[] { "ButtonDown", "ButtonUp" }, MasterAudio.SoundsPlayed);
         }
 
+        // The service's rules
+
         [Fact]
         public void PartialSave_SavedValueWinsAndTheMissingDefaultIsCreatedAndSaved()
         {
-            var dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            Environment.SetEnvironmentVariable("GAME_SAVE_DIR", dir);
+            var w = new GameWorld();
             ES2.Save(false, Sound);
+            ES2.Delete(Music);
 
-            var w = new GameWorld(dir);
-
+            w = OpenSettings(w.Restart());
             Assert.Contains("Menu/Settings/SoundToggle: off", w.Screen());
+            Assert.Contains("Menu/Settings/MusicToggle: on", w.Screen());
             Assert.True(ES2.Load<bool>(Music));
         }
     }

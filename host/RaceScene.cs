@@ -1,0 +1,68 @@
+using System.Collections;
+using System.Collections.Generic;
+using Draterex;
+using SimpleJSON;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Host
+{
+    /// <summary>
+    /// The race scenes, one per scene name of the races data: one root, "Race", holding the
+    /// TMRCore view (Race/TMRCore) and the race's sub-menus Consumables, HUD, Pause and Results.
+    /// </summary>
+    public static class RaceScene
+    {
+        public static readonly string[] Menus = { "Consumables", "HUD", "Pause", "Results" };
+
+        /// <summary>A builder per scene name that the "Races" data names.</summary>
+        public static void Register()
+        {
+            foreach (var scene in SceneNames())
+                SceneManager.Builders[scene] = Build;
+        }
+
+        public static void Build()
+        {
+            var root = new GameObject("Race");
+
+            var core = SceneParts.Child(root, "TMRCore");
+            var view = core.AddComponent<TMRCoreViewBase>();
+            core.AddComponent<PreRaceStart>().view = view;
+
+            foreach (var name in Menus) SubMenus.SubMenu(root, name);
+            EnergyScreens.BuildConsumables(root);
+
+            var quit = SceneParts.Button(root.transform.Find("Pause").gameObject, "QuitButton");
+            quit.onClick.AddListener(view.ExecuteQuitRace);
+        }
+
+        /// <summary>The races' scene names, from the data files in ValueLoaderService's order.</summary>
+        private static IEnumerable<string> SceneNames()
+        {
+            foreach (var file in new[] { "Drivers", "Cars" })
+            {
+                var races = JSON.Parse((Resources.Load("Settings/" + file) as TextAsset).text)["Races"] as JSONClass;
+                if (races == null) continue;
+                foreach (var race in races.Childs) yield return race["scene"];
+                yield break;
+            }
+        }
+
+        /// <summary>
+        /// What the race view (TMRCoreView) does when the race scene comes up, until the race
+        /// itself is in the scene: once the TMRCore model is bound, a frame later, OpenPreRace.
+        /// </summary>
+        public class PreRaceStart : MonoBehaviour
+        {
+            public TMRCoreViewBase view;
+
+            private IEnumerator Start()
+            {
+                while (view.TMRCore == null) yield return null;
+                yield return null;
+                view.ExecuteOpenPreRace();
+            }
+        }
+    }
+}

@@ -1,0 +1,75 @@
+using Draterex;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    /// <summary>
+    /// The sub-menus of the menu scene (Menu/Garage, Menu/Race Select, ...): each with its canvas,
+    /// SubMenuView (identifier = its name), SubMenuAnimation, a Title text and a BackButton; the
+    /// transition buttons between them; and the loading screen (Menu/LoadingScreen). A sub-menu that
+    /// another screen's builder has already made is reused.
+    /// </summary>
+    public static class SubMenus
+    {
+        public static readonly string[] Names =
+            { "Garage", "Race Select", "Consumables", "Rewards", "Results", "HUD", "Pause", "Settings" };
+
+        public static void Build(GameObject menuRoot)
+        {
+            foreach (var name in Names) SubMenu(menuRoot, name);
+
+            Transition(menuRoot, "Garage/RaceButton", "Race Select", MenuTransitionType.Add);
+            Transition(menuRoot, "Garage/SettingsButton", "Settings", MenuTransitionType.PopUp);
+            Transition(menuRoot, "Race Select/RaceButton", "Consumables", MenuTransitionType.Replace);
+            Transition(menuRoot, "Consumables/RaceButton", "Game", MenuTransitionType.Replace);
+            SceneTransition(menuRoot, "Pause/QuitButton", GameHost.MenuSceneName);
+            SceneTransition(menuRoot, "Results/ContinueButton", GameHost.MenuSceneName);
+
+            var loading = SceneParts.Child(menuRoot, "LoadingScreen");
+            var view = SceneParts.Fill(loading.AddComponent<LoadingScreenView>());
+            loading.AddComponent<TMRLoadingScreen>();
+            SceneParts.Text(view.screen, "Text", "Loading");
+        }
+
+        /// <summary>Menu/&lt;name&gt;, whose view model is the sub-menu &lt;name&gt; of MenuManager.Menus.</summary>
+        public static GameObject SubMenu(GameObject menuRoot, string name)
+        {
+            var found = menuRoot.transform.Find(name);
+            var menu = found != null ? found.gameObject : SceneParts.Child(menuRoot, name);
+            menu.AddComponent<Canvas>();
+            menu.AddComponent<SubMenuAnimation>();
+            menu.AddComponent<SubMenuView>().Identifier = name;
+            SceneParts.Text(menu, "Title", name);
+
+            var back = SceneParts.Button(menu, "BackButton");
+            var backView = back.gameObject.AddComponent<BackButtonView>();
+            backView._Available = true;
+            back.onClick.AddListener(backView.ExecuteActivateTransition);
+            return menu;
+        }
+
+        private static void Transition(GameObject menuRoot, string path, string target, MenuTransitionType type)
+        {
+            var button = Button(menuRoot, path);
+            var view = button.gameObject.AddComponent<MenuTransitionView>();
+            view._TargetMenu = target;
+            view._TransitionType = type;
+            button.onClick.AddListener(view.ExecuteActivateTransition);
+        }
+
+        private static void SceneTransition(GameObject menuRoot, string path, string scene)
+        {
+            var button = Button(menuRoot, path);
+            var view = button.gameObject.AddComponent<MenuTransitionView>();
+            view._TargetScene = scene;
+            button.onClick.AddListener(view.ExecuteActivateSceneTransition);
+        }
+
+        private static Button Button(GameObject menuRoot, string path)
+        {
+            int at = path.LastIndexOf('/');
+            return SceneParts.Button(menuRoot.transform.Find(path.Substring(0, at)).gameObject, path.Substring(at + 1));
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Draterex
+{
+    /// <summary>
+    /// Event: show (IsLoading) or hide the loading screen.
+    /// </summary>
+    public class LoadingScreen
+    {
+        public bool IsLoading;
+    }
+}

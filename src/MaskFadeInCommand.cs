@@ -1,0 +1,11 @@
+namespace Draterex
+{
+    using uFrame.MVVM;
+    
+    
+    /// <summary>
+    /// Fades the block mask in. It carries no argument.
+    /// </summary>
+    public class MaskFadeInCommand : ViewModelCommand {
+    }
+}

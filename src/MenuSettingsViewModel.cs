@@ -1,0 +1,19 @@
+namespace Draterex
+{
+    using UnityEngine;
+    using UniRx;
+    using uFrame.IOC;
+    using uFrame.Kernel;
+    using uFrame.MVVM;
+
+    /// <summary>
+    /// Adds no behaviour to the base class; every member is inherited.
+    /// </summary>
+    public class MenuSettingsViewModel : MenuSettingsViewModelBase
+    {
+        public MenuSettingsViewModel(IEventAggregator aggregator) : base(aggregator)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using UniRx;
+using UnityEngine;
+using UnityEngine.UI;
+using uFrame.MVVM;
+using uFrame.IOC;
+using uFrame.Kernel;
+using Draterex;
+using uFrame.MVVM.Bindings;
+using uFrame.MVVM.ViewModels;
+using uFrame.Serialization;
+using uFrame.Serialization.Surrogates;
+using uFrame.Hierarchy;
+using uFrame.Attributes;
+using uFrame.MVVM.Services;
+
+namespace Draterex
+{
+    /// <summary>
+    /// The goal is reached when its button is pressed: the button's onClick runs
+    /// ExecuteGoalReached.
+    /// </summary>
+    public class TutorialGoalButtonPressView : TutorialGoalButtonPressViewBase
+    {
+        protected override void InitializeViewModel(ViewModel model)
+        {
+            base.InitializeViewModel(model);
+        }
+        
+        public override void Bind()
+        {
+            base.Bind();
+        }
+    }
+}

@@ -1,0 +1,169 @@
+using System;
+using System.IO;
+using System.Linq;
+using Draterex;
+using Host;
+using SimpleJSON;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Race selection and the race core: the race list, entering a race, track records and link rewards (issue 7).</summary>
+    public class RaceSelectTests
+    {
+        const string Races = "Menu/Race Select/Races/";
+
+        /// <summary>A game whose player has been through the menu tutorial, which holds the menus until then.</summary>
+        static GameWorld NewGame()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            Environment.SetEnvironmentVariable("GAME_SAVE_DIR", dir);
+            ES2.Save(true, "tutorial?tag=tutorial_finished_MenuTutorial");
+            return new GameWorld(dir);
+        }
+
+        static GameWorld OpenRaceSelect()
+        {
+            var w = NewGame();
+            w.Do("wait 1");
+            w.Do("tap Menu/Garage/RaceButton");
+            w.Do("wait 1");
+            return w;
+        }
+
+        static string Text(string path) => PlayerCommands.Find(path).GetComponent<Text>().text;
+
+        static TMRCoreViewModel Core(GameWorld w) => w.Resolve<TMRCoreViewModel>("TMRCore");
+
+        static MenuManagerViewModel Menus(GameWorld w) => w.Resolve<MenuManagerViewModel>("MenuManager");
+
+        static string Stack(GameWorld w) => string.Join(",", Menus(w).MenuStack.Select(m => m.Identifier));
+
+        // Jobs
+
+        [Fact]
+        public void RaceSelectShowsACardPerRace()
+        {
+            OpenRaceSelect();
+
+            const string card = Races + "Desert Run/";
+            Assert.Equal("Desert Run", Text(card + "nameText"));
+            Assert.Equal("3", Text(card + "competitorText"));
+            Assert.Equal("Desert", Text(card + "sceneNameText"));
+            Assert.Equal("Medium", Text(card + "difficultyText"));
+            Assert.Equal(Color.yellow, PlayerCommands.Find(card + "difficultyText").GetComponent<Text>().color);
+            Assert.Equal(new[] { "600", "300", "150" }, new[] { "firstPrize", "secondPrize", "thirdPrize" }.Select(p => Text(card + p)));
+        }
+
+        [Fact]
+        public void TappingACard_SpendsEnergy_AndOpensThePreRaceMenuInTheRaceScene()
+        {
+            var w = OpenRaceSelect();
+            var energy = w.Resolve<EnergyService>();
+            int before = energy.EnergyLeft;
+
+            w.Do("tap " + Races + "Desert Run");
+            w.Do("wait 2");
+
+            Assert.Equal(before - 1, energy.EnergyLeft);
+            Assert.Equal("Desert Run", Core(w).Race.Name);
+            Assert.Same(Core(w).Race, w.Resolve<RaceManagerService>().GetCurrentRace());
+            Assert.Contains("Race/Consumables/Title: \"Consumables\"", w.Screen());
+            Assert.Equal("Consumables", Menus(w).MenuFocus.Identifier);
+        }
+
+        [Fact]
+        public void BackFromThePreRaceMenu_ReturnsToGarageAndRaceSelect()
+        {
+            var w = OpenRaceSelect();
+            w.Do("tap " + Races + "Harbour Sprint");
+            w.Do("wait 2");
+
+            w.Do("tap Race/Consumables/BackButton");
+            w.Do("wait 2");
+
+            Assert.Equal("Garage,Race Select", Stack(w));
+            Assert.DoesNotContain(w.Screen().Split('\n'), line => line.StartsWith("Race/"));
+            Assert.Equal("Harbour Sprint", Text(Races + "Harbour Sprint/nameText"));
+        }
+
+        [Fact]
+        public void TrackRecordsAndLinkRewardsAreKeptAfterARestart()
+        {
+            var w = new GameWorld();
+            var core = w.Resolve<TMRCoreService>();
+            core.SetTrackRecord("Desert Run", 75.5f);
+            core.RewardLink("site");
+
+            var again = w.Restart().Resolve<TMRCoreService>();
+
+            Assert.Equal(75.5f, again.GetTrackRecord("Desert Run"));
+            Assert.Equal(0f, again.GetTrackRecord("Harbour Sprint"));
+            Assert.True(again.LinkRewarded("site"));
+            Assert.False(again.LinkRewarded("other"));
+        }
+
+        // Rules
+
+        [Fact]
+        public void TheListHoldsTheDataRaces_InFileOrder_ButTheTunerRaces()
+        {
+            var w = OpenRaceSelect();
+            var data = (JSONClass)w.Resolve<ValueLoaderService>().GetObject("Races");
+            var expected = data.keys.Where(name => (string)data[name]["type"] != "Tuner");
+
+            var cards = PlayerCommands.Find("Menu/Race Select/Races").transform;
+            var shown = Enumerable.Range(0, cards.childCount).Select(cards.GetChild)
+                .Where(c => c.gameObject.activeSelf).Select(c => c.name);
+
+            Assert.Equal(expected, shown);
+            Assert.Equal("Tuner Duel", w.Resolve<RaceManagerService>().GetTunerRace().Name);
+        }
+
+        [Fact]
+        public void WithNoEnergy_TheRaceIsNotEntered()
+        {
+            var w = OpenRaceSelect();
+            var energy = w.Resolve<EnergyService>();
+            while (energy.ConsumeEnergy()) { }
+
+            w.Do("tap " + Races + "Desert Run");
+            w.Do("wait 2");
+
+            Assert.Equal(0, energy.EnergyLeft);
+            Assert.Null(Core(w).Race);
+            Assert.Equal("Garage,Race Select", Stack(w));
+            Assert.DoesNotContain(w.Screen().Split('\n'), line => line.StartsWith("Race/"));
+        }
+
+        [Fact]
+        public void TheTrackRecordKeepsTheBestTime()
+        {
+            var core = new GameWorld().Resolve<TMRCoreService>();
+            core.SetTrackRecord("Desert Run", 80f);
+            core.SetTrackRecord("Desert Run", 90f);
+            core.SetTrackRecord("Desert Run", 70f);
+
+            Assert.Equal(70f, core.GetTrackRecord("Desert Run"));
+        }
+
+        [Fact]
+        public void ALinkRewardIsGivenOncePerTag()
+        {
+            var w = new GameWorld();
+            var core = w.Resolve<TMRCoreService>();
+            var gold = w.Resolve<InventoryService>().GetResource("Player", "Gold");
+            int reward = w.Resolve<ValueLoaderService>().GetObject("LinkReward").AsInt;
+            int before = gold.Count;
+
+            core.RewardLink("site");
+            core.RewardLink("site");
+            core.RewardLink("shop");
+
+            Assert.Equal(before + 2 * reward, gold.Count);
+        }
+    }
+}

@@ -17,6 +17,7 @@ namespace Host
         {
             typeof(Draterex.GameCoreLoader),
             typeof(Draterex.TMRCoreSystemLoader),
+            typeof(Draterex.TMRUILoader),
             typeof(Draterex.MenuSystemLoader),
             typeof(Draterex.SettingsSystemLoader),
             typeof(Draterex.EnergySystemLoader),
@@ -26,6 +27,7 @@ namespace Host
             typeof(Draterex.TutorialSystemLoader),
             typeof(Draterex.GameStoreSystemLoader),
             typeof(Draterex.AdSystemLoader),
+            typeof(Draterex.CameraSystemLoader),
         };
 
         /// <summary>Services, in child order. ValueLoaderService comes first and is registered by instance.</summary>

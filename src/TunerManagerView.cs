@@ -28,6 +28,7 @@ namespace Draterex
         public override void KernelLoaded()
         {
             base.KernelLoaded();
+            CheckProgress();
         }
 
         /// <summary>

@@ -7,6 +7,9 @@ public class LTDescr
     internal readonly GameObject gameObject;
     internal Action onStart;
     internal Action onComplete;
+    // The moved position, for setOnUpdateVector2 (set by move).
+    internal Func<Vector2> position;
+    Action<Vector2> onUpdateVector2;
     readonly float time;
     readonly Action<float> apply;
     LeanTweenType ease = LeanTweenType.linear;
@@ -30,6 +33,13 @@ public class LTDescr
 
     public LTDescr setOnComplete(Action onComplete) { this.onComplete = onComplete; return this; }
 
+    // Called each frame with the moved position.
+    public LTDescr setOnUpdateVector2(Action<Vector2> onUpdate) { onUpdateVector2 = onUpdate; return this; }
+
+    public uint id { get; private set; }
+
+    public LTDescr setId(uint id) { this.id = id; return this; }
+
     // There and back `loops` times (0: for ever); on-complete runs after the last way back.
     public LTDescr setLoopPingPong(int loops) { legs = loops == 0 ? -1 : loops * 2; return this; }
 
@@ -51,6 +61,7 @@ public class LTDescr
         passed += dt;
         float ratio = time <= 0f ? 1f : Mathf.Clamp01(passed / time);
         apply(Eased(backwards ? 1f - ratio : ratio));
+        if (onUpdateVector2 != null && position != null) onUpdateVector2(position());
         if (ratio < 1f) return false;
         if (legs == 0) return true;
         if (legs > 0 && --legs == 0) return true;
@@ -65,6 +76,8 @@ public class LTDescr
         {
             case LeanTweenType.easeInOutQuad:
                 return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
+            case LeanTweenType.easeInOutCubic:
+                return t < 0.5f ? 4f * t * t * t : 1f - 4f * (1f - t) * (1f - t) * (1f - t);
             default:
                 return t;
         }

@@ -26,6 +26,7 @@ public static class LeanTween
         var start = Vector3.zero;
         var descr = new LTDescr(rectTrans.gameObject, time, ratio => rectTrans.anchoredPosition3D = start + (to - start) * ratio);
         descr.onStart = () => start = rectTrans.anchoredPosition3D;
+        descr.position = () => rectTrans.anchoredPosition;
         return Add(descr);
     }
 

@@ -3,4 +3,5 @@ public enum LeanTweenType
 {
     linear,
     easeInOutQuad,
+    easeInOutCubic,
 }

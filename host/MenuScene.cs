@@ -20,6 +20,7 @@ namespace Host
             RaceSelectScreen.Build(root);
             EnergyScreens.Build(root);
             SubMenus.Build(root);
+            RewardsScreen.Build(root);
         }
     }
 }

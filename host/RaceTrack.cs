@@ -34,6 +34,22 @@ namespace Host
             return view;
         }
 
+        /// <summary>
+        /// The race's buttons, as wired in the editor: the pre-race start button also sets up and
+        /// starts the game, the HUD's pause button (its back button) pauses it, the Pause menu's back
+        /// button resumes it and its restart button reloads the race.
+        /// </summary>
+        public static void Wire(GameObject root, TMRCoreView view)
+        {
+            var start = root.transform.Find("Consumables/StartButton").GetComponent<UnityEngine.UI.Button>();
+            start.onClick.AddListener(view.ExecuteSetupGame);
+            start.onClick.AddListener(view.ExecuteStartGame);
+            root.transform.Find("HUD/BackButton").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(view.ExecutePauseGame);
+            var pause = root.transform.Find("Pause").gameObject;
+            pause.transform.Find("BackButton").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(view.ExecuteUnpauseGame);
+            SceneParts.Button(pause, "RestartButton").onClick.AddListener(view.ExecuteReloadGame);
+        }
+
         private static void Car(GameObject parent, string driver, float power)
         {
             var car = SceneParts.Child(parent, driver);

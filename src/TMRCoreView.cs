@@ -164,7 +164,7 @@ namespace Draterex
             irds.onRaceStart += RaceCountdownFinished;
 
             Publish(new StatCollectionActivation() { Active = true });
-            Publish(new StatEvent() { Name = "race_started", Function = StatEventType.Increment, Session = false });
+            Publish(new StatEvent() { Name = "race_started", Value = 1, Function = StatEventType.Increment, Session = false });
 
             _finishCounter = 0;
 
@@ -406,7 +406,7 @@ namespace Draterex
                 iterator.LapEnd(playerCar.GetFastestLapTime());
             }
 
-            Publish(new StatEvent() { Name = "race_finished", Function = StatEventType.Increment, Session = false });
+            Publish(new StatEvent() { Name = "race_finished", Value = 1, Function = StatEventType.Increment, Session = false });
             Publish(new StatEvent() { Name = "player_position", ExtraInfo = playerCar.racePosition.ToString(), ValueType = ValueType.Int, Function = StatEventType.ReplaceHigher, Session = false, Value = playerCar.racePosition });
             Publish(new StatEvent() { Name = "player_time", ValueType = ValueType.Float, Function = StatEventType.ReplaceHigher, Session = false, Value = playerCar.GetTotalTime() });
             Publish(new StatCollectionActivation() { Active = false });
@@ -452,7 +452,7 @@ namespace Draterex
         {
             base.OnGameOver();
 
-            Publish(new StatEvent() { Name = "games_finished", Function = StatEventType.Increment, Session = false });
+            Publish(new StatEvent() { Name = "games_finished", Value = 1, Function = StatEventType.Increment, Session = false });
             Publish(new StatCollectionActivation() { Active = false });
         }
 
@@ -535,7 +535,7 @@ namespace Draterex
             // here if it is still missing.
             if (playerSkills == null) playerSkills = playerCar.GetComponent<CarSkills>();
 
-            Publish(new StatEvent() { Name = "skill_used", ExtraInfo = command.Skill.ToString(), Function = StatEventType.Increment, Session = false });
+            Publish(new StatEvent() { Name = "skill_used", ExtraInfo = command.Skill.ToString(), Value = 1, Function = StatEventType.Increment, Session = false });
 
             switch (command.Skill)
             {

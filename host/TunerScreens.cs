@@ -1,0 +1,126 @@
+using Draterex;
+using PathologicalGames;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Host
+{
+    /// <summary>
+    /// Tuners, track record and rewarded link in the menu scene.
+    /// Menu/Garage/Tuners: the carousel (ScrollRectSnap, TunerManagerView), a card per tuner
+    /// (Tuners/&lt;tunerID&gt;: TunerDataView, names, the four stats, its Lock, which is also the
+    /// manager's lock of that slot; a tap asks for more info). Menu/Tuner Info: the detail pop-up
+    /// (Details: TunerExtraDataView, extra info, names, card container, LinkButton → OpenLink).
+    /// Menu/Garage/TunerRace: the tuner race offer card (tap → ExecuteSelectRace).
+    /// Menu/Garage/RewardedLink: the rewarded link button. Menu/Race Select/TrackRecord: the track
+    /// record. Menu/Pools: the pools "Menu" and "TunerCards", each holding the prefab "TunerCard".
+    /// </summary>
+    public static class TunerScreens
+    {
+        public static readonly string[] Tuners = { "tuner1", "tuner2" };
+
+        public const string LinkUrl = "https://example.com/follow";
+        public const string LinkTag = "follow";
+
+        public static void Build(GameObject menuRoot)
+        {
+            var garage = Menu(menuRoot, "Garage");
+            Pools(menuRoot);
+            var scroll = Carousel(garage);
+            Details(menuRoot, scroll);
+            TunerRace(garage);
+            RewardedLink(garage);
+
+            var record = SceneParts.Add<TrackRecordView>(Menu(menuRoot, "Race Select"), "TrackRecord");
+            SceneParts.Fill(record);
+        }
+
+        private static ScrollRectSnap Carousel(GameObject garage)
+        {
+            var list = SceneParts.Child(garage, "Tuners");
+            list.SetActive(false);
+            var scroll = list.AddComponent<ScrollRectSnap>();
+            var manager = list.AddComponent<TunerManagerView>();
+            scroll.bttn = new Button[Tuners.Length];
+            for (int i = 0; i < Tuners.Length; i++)
+            {
+                var button = SceneParts.Button(list, Tuners[i]);
+                StatLabels(button.gameObject);
+                var card = button.gameObject.AddComponent<TunerDataView>();
+                card.tunerID = Tuners[i];
+                card.scrollManager = scroll;
+                SceneParts.Fill(card);
+                button.onClick.AddListener(card.ShowMoreInfo);
+                scroll.bttn[i] = button;
+                manager.Locks.Add(card.lockObject);
+            }
+            list.SetActive(true);
+            return scroll;
+        }
+
+        private static void Details(GameObject menuRoot, ScrollRectSnap scroll)
+        {
+            var menu = SubMenus.SubMenu(menuRoot, "Tuner Info");
+            var details = SceneParts.Child(menu, "Details");
+            details.SetActive(false);
+            var view = details.AddComponent<TunerExtraDataView>();
+            view.scrollRect = scroll;
+            view.extraInfoLabels.Add(SceneParts.Text(details, "extraInfo"));
+            SceneParts.Fill(view);
+            SceneParts.Button(details, "LinkButton").onClick.AddListener(view.OpenLink);
+            details.SetActive(true);
+        }
+
+        private static void TunerRace(GameObject garage)
+        {
+            var card = SceneParts.Button(garage, "TunerRace");
+            var view = card.gameObject.AddComponent<TunerRaceView>();
+            foreach (var prize in new[] { "firstPrize", "secondPrize", "thirdPrize" })
+                view.rewardsList.Add(SceneParts.Text(card.gameObject, prize));
+            SceneParts.Fill(view);
+            card.onClick.AddListener(view.ExecuteSelectRace);
+        }
+
+        private static void RewardedLink(GameObject garage)
+        {
+            var button = SceneParts.Child(garage, "RewardedLink");
+            button.SetActive(false);
+            button.AddComponent<Image>();
+            button.AddComponent<EventTrigger>();
+            var view = button.AddComponent<RewardedLinkButtonView>();
+            view._URL = LinkUrl;
+            view._Tag = LinkTag;
+            SceneParts.Text(button, "Label", "Follow us for a reward");
+            button.SetActive(true);
+        }
+
+        /// <summary>The pools "Menu" and "TunerCards", each with the tuner card prefab (switched off).</summary>
+        private static void Pools(GameObject menuRoot)
+        {
+            var pools = SceneParts.Child(menuRoot, "Pools");
+            foreach (var name in new[] { "Menu", "TunerCards" })
+            {
+                var prefab = SceneParts.Add<Image>(pools, "TunerCard").gameObject;
+                StatLabels(prefab);
+                prefab.SetActive(false);
+                var pool = SceneParts.Add<SpawnPool>(pools, name);
+                pool.prefabs.Add(prefab.transform);
+            }
+        }
+
+        /// <summary>A tuner card's stat texts, in the order engine, tires, weight, aero.</summary>
+        private static void StatLabels(GameObject card)
+        {
+            var numbers = SceneParts.Child(SceneParts.Child(SceneParts.Child(card, "tuners"), "tmr_stats_bg"), "upgrade numbers");
+            foreach (var stat in new[] { "tmr_engine_stat", "tmr_tires_stat", "tmr_weight_stat", "tmr_aero_stat" })
+                SceneParts.Text(numbers, stat);
+        }
+
+        private static GameObject Menu(GameObject menuRoot, string name)
+        {
+            var found = menuRoot.transform.Find(name);
+            return found != null ? found.gameObject : SceneParts.Child(menuRoot, name);
+        }
+    }
+}

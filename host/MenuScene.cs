@@ -19,6 +19,7 @@ namespace Host
             TutorialScreen.Build(root);
             RaceSelectScreen.Build(root);
             EnergyScreens.Build(root);
+            TunerScreens.Build(root);
             SubMenus.Build(root);
             RewardsScreen.Build(root);
         }

@@ -12,8 +12,8 @@ namespace Host
 {
     /// <summary>
     /// The race scene's HUD and scene objects: on Race/HUD the throttle button, the skill buttons,
-    /// the skill meter, the standings board (a label per racer) and the racer markers (pool "UI"
-    /// holding "RacerMarker"); on Race/Results the lap-time list; the player's car's throttle
+    /// the skill meter and the standings board (a label per racer); the racer markers (Race/Markers,
+    /// pool "UI" holding "RacerMarker"); on Race/Results the lap-time list; the player's car's throttle
     /// override and a body collider (layer 13) on every car; an off-track trigger, a water trigger
     /// with splash, the game and tracking cameras, and the scene-effect objects.
     /// </summary>
@@ -30,7 +30,7 @@ namespace Host
             Skills(hud);
             SkillMeter(hud);
             Standings(hud);
-            Markers(raceRoot, hud);
+            Markers(raceRoot);
             LapTimes(Menu(raceRoot, "Results"));
 
             Cars(raceRoot);
@@ -85,7 +85,7 @@ namespace Host
         }
 
         /// <summary>The markers (after the main camera, which they follow), and the pool "UI" whose "RacerMarker" is a name text anchored at the centre.</summary>
-        private static void Markers(GameObject raceRoot, GameObject hud)
+        private static void Markers(GameObject raceRoot)
         {
             var prefab = FrameLoop.MakePrefab(new GameObject("RacerMarker"));
             prefab.AddComponent<RectTransform>().sizeDelta = new Vector2(100f, 50f);
@@ -95,7 +95,10 @@ namespace Host
             var pool = SceneParts.Add<SpawnPool>(SceneParts.Child(raceRoot, "Pools"), "UI");
             pool.prefabs.Add(prefab.transform);
 
-            SceneParts.Add<RectTransform>(hud, "Markers").gameObject.AddComponent<RacerIndicators>();
+            // A canvas of its own: the markers come with the race's racers, before the HUD opens.
+            var markers = SceneParts.Add<RectTransform>(raceRoot, "Markers").gameObject;
+            markers.AddComponent<Canvas>();
+            markers.AddComponent<RacerIndicators>();
         }
 
         /// <summary>Race/Results/LapTimes: a row per result (Place, Name, Time) under Rows.</summary>

@@ -9,7 +9,8 @@ namespace Host
 {
     /// <summary>
     /// The race scenes, one per scene name of the races data: one root, "Race", holding the
-    /// TMRCore view (Race/TMRCore) and the race's sub-menus Consumables, HUD, Pause and Results.
+    /// race itself (RaceTrack: the iRDS manager, the cars and the TMRCore view, Race/TMRCore) and
+    /// the race's sub-menus Consumables, HUD, Pause and Results.
     /// </summary>
     public static class RaceScene
     {
@@ -27,14 +28,14 @@ namespace Host
             var root = new GameObject("Race");
 
             var core = SceneParts.Child(root, "TMRCore");
-            var view = core.AddComponent<TMRCoreViewBase>();
-            core.AddComponent<PreRaceStart>().view = view;
+            var view = RaceTrack.Build(root, core);
 
             foreach (var name in Menus) SubMenus.SubMenu(root, name);
             EnergyScreens.BuildConsumables(root);
 
             var quit = SceneParts.Button(root.transform.Find("Pause").gameObject, "QuitButton");
             quit.onClick.AddListener(view.ExecuteQuitRace);
+            RaceTrack.Wire(root, view);
         }
 
         /// <summary>The races' scene names, from the data files in ValueLoaderService's order.</summary>
@@ -46,22 +47,6 @@ namespace Host
                 if (races == null) continue;
                 foreach (var race in races.Childs) yield return race["scene"];
                 yield break;
-            }
-        }
-
-        /// <summary>
-        /// What the race view (TMRCoreView) does when the race scene comes up, until the race
-        /// itself is in the scene: once the TMRCore model is bound, a frame later, OpenPreRace.
-        /// </summary>
-        public class PreRaceStart : MonoBehaviour
-        {
-            public TMRCoreViewBase view;
-
-            private IEnumerator Start()
-            {
-                while (view.TMRCore == null) yield return null;
-                yield return null;
-                view.ExecuteOpenPreRace();
             }
         }
     }

@@ -37,7 +37,8 @@ namespace Host
         /// <summary>
         /// The race's buttons, as wired in the editor: the pre-race start button also sets up and
         /// starts the game, the HUD's pause button (its back button) pauses it, the Pause menu's back
-        /// button resumes it and its restart button reloads the race.
+        /// button resumes it and its restart button reloads the race; the Results menu's continue
+        /// button leaves the race.
         /// </summary>
         public static void Wire(GameObject root, TMRCoreView view)
         {
@@ -48,6 +49,7 @@ namespace Host
             var pause = root.transform.Find("Pause").gameObject;
             pause.transform.Find("BackButton").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(view.ExecuteUnpauseGame);
             SceneParts.Button(pause, "RestartButton").onClick.AddListener(view.ExecuteReloadGame);
+            SceneParts.Button(root.transform.Find("Results").gameObject, "ContinueButton").onClick.AddListener(view.ExecuteQuitRace);
         }
 
         private static void Car(GameObject parent, string driver, float power)

@@ -50,6 +50,7 @@ namespace Host
                 var card = button.gameObject.AddComponent<TunerDataView>();
                 card.tunerID = Tuners[i];
                 card.scrollManager = scroll;
+                card.lockObject = SceneParts.Text(button.gameObject, "Lock", "Locked").gameObject;
                 SceneParts.Fill(card);
                 button.onClick.AddListener(card.ShowMoreInfo);
                 scroll.bttn[i] = button;
@@ -95,16 +96,19 @@ namespace Host
             button.SetActive(true);
         }
 
-        /// <summary>The pools "Menu" and "TunerCards", each with the tuner card prefab (switched off).</summary>
+        /// <summary>
+        /// The pools "Menu" and "TunerCards", each with a tuner card prefab (switched off): the
+        /// card picture, and in "TunerCards" the card with its stat texts.
+        /// </summary>
         private static void Pools(GameObject menuRoot)
         {
             var pools = SceneParts.Child(menuRoot, "Pools");
             foreach (var name in new[] { "Menu", "TunerCards" })
             {
-                var prefab = SceneParts.Add<Image>(pools, "TunerCard").gameObject;
-                StatLabels(prefab);
-                prefab.SetActive(false);
                 var pool = SceneParts.Add<SpawnPool>(pools, name);
+                var prefab = SceneParts.Add<Image>(pool.gameObject, "TunerCard").gameObject;
+                if (name == "TunerCards") StatLabels(prefab);
+                prefab.SetActive(false);
                 pool.prefabs.Add(prefab.transform);
             }
         }

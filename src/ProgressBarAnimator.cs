@@ -4,8 +4,9 @@ using UnityEngine.UI;
 
 namespace Draterex {
     /// <summary>
-    /// Animates a 0..1 progress bar from one fill to another. A value above 1 means the bar fills
-    /// up and goes on into the next level, e.g. 0.75 to 1.3 runs to full, then from empty to 0.3.
+    /// Animates a 0..1 progress bar from one fill to another. A value of 1 or more means the bar
+    /// fills up and goes on into the next level, e.g. 0.75 to 1.3 runs to full, then from empty to
+    /// 0.3, and 1 ends empty.
     /// </summary>
     public class ProgressBarAnimator : MonoBehaviour {
         public Slider bar;
@@ -26,7 +27,7 @@ namespace Draterex {
         }
 
         private void SetFill(float value) {
-            bar.value = value > 1f ? value - 1f : value;
+            bar.value = value >= 1f ? value - 1f : value;
         }
     }
 }

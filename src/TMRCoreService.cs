@@ -33,6 +33,18 @@ namespace Draterex {
         }
 
         /// <summary>
+        /// Grants the player the prize of the place reached (none past the last prize), as gold and
+        /// as experience of the player's "Level", and keeps it as the latest rewards.
+        /// </summary>
+        public void RewardRace(RaceViewModel race, int place, int competitors) {
+            int prize = place <= race.Rewards.Count ? race.Rewards[place - 1] : 0;
+            _latestRewards = new List<int> { prize, prize, place, competitors };
+
+            InventoryService.GetResource("Player", "Gold").Count += prize;
+            Publish(new ActorProgress { Actor = "Player", Stat = "Level", Progress = prize });
+        }
+
+        /// <summary>
         /// Keeps the best (lowest) time of each race.
         /// </summary>
         public void SetTrackRecord(string track, float time) {

@@ -76,6 +76,8 @@ namespace Draterex
         {
             base.OnDisable();
             GameCore.GameStateProperty.Transition("GameReset");
+            // The race stops the clock at its finish and on pause; the menus run on it again.
+            Time.timeScale = 1;
         }
 
         void Awake()
@@ -344,20 +346,20 @@ namespace Draterex
             {
                 TMRCore.RaceStarted = false;
                 cam.enabled = false;
-                Observable.Timer(TimeSpan.FromSeconds(5)).Subscribe(_ =>
+                disposables.Add(Observable.Timer(TimeSpan.FromSeconds(5)).Subscribe(_ =>
                 {
                     RaceFinish();
-                });
+                }));
             }
 
             // When every car has finished, the results follow after one second; RaceFinish ignores
             // a second call.
             if (_finishCounter >= cars.Count)
             {
-                Observable.Timer(TimeSpan.FromSeconds(1)).Subscribe(_ =>
+                disposables.Add(Observable.Timer(TimeSpan.FromSeconds(1)).Subscribe(_ =>
                 {
                     RaceFinish();
-                });
+                }));
             }
         }
 
@@ -432,6 +434,9 @@ namespace Draterex
             {
                 cars[i].onRaceEnd -= EndReached;
             }
+
+            // A results timer still pending from the race left must not finish the next one.
+            ClearDisposables();
 
             _finished = false;
             // Makes the next StartRace put the cars back on the grid.

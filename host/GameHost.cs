@@ -34,7 +34,8 @@ namespace Host
             Kernel = KernelScene.Build();
             RunUntil(() => uFrame.Kernel.uFrameKernel.IsKernelLoaded, 10f);
             _out.WriteLine("kernel loaded: " + KernelScene.Describe(Kernel));
-            Frames(2);
+            // The first screen settles (menus open) before the player's first touch.
+            Wait(1);
         }
 
         /// <summary>Runs the frames of that much time, at the fixed step.</summary>

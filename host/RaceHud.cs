@@ -1,21 +1,20 @@
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using Draterex;
 using ParticlePlayground;
 using PathologicalGames;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace Host
 {
     /// <summary>
-    /// The race scene's HUD and scene objects: on Race/HUD the throttle button, the skill buttons,
-    /// the skill meter and the standings board (a label per racer); the racer markers (Race/Markers,
-    /// pool "UI" holding "RacerMarker"); on Race/Results the lap-time list; the player's car's throttle
-    /// override and a body collider (layer 13) on every car; an off-track trigger, a water trigger
-    /// with splash, the game and tracking cameras, and the scene-effect objects.
+    /// The race scene's HUD and scene objects: the throttle button (Race/Controls); on Race/HUD the
+    /// skill buttons, the skill meter and the standings board (a label per racer); the racer
+    /// markers (Race/Markers, pool "UI" holding "RacerMarker"); on Race/Results the lap-time list;
+    /// the player's car's throttle override and a body collider (layer 13) on every car; an
+    /// off-track trigger, a water trigger with splash, the game and tracking cameras, and the
+    /// scene-effect objects.
     /// </summary>
     public static class RaceHud
     {
@@ -25,8 +24,8 @@ namespace Host
         public static void Build(GameObject raceRoot)
         {
             Cameras(raceRoot);
+            Throttle(raceRoot);
             var hud = Menu(raceRoot, "HUD");
-            Throttle(hud);
             Skills(hud);
             SkillMeter(hud);
             Standings(hud);
@@ -44,9 +43,15 @@ namespace Host
             return found != null ? found.gameObject : SceneParts.Child(raceRoot, name);
         }
 
-        private static void Throttle(GameObject hud)
+        /// <summary>
+        /// Race/Controls/ThrottleButton, on a canvas of its own so that the player can hold it from
+        /// the start (the HUD opens when the countdown ends).
+        /// </summary>
+        private static void Throttle(GameObject raceRoot)
         {
-            var button = SceneParts.Button(hud, "ThrottleButton");
+            var controls = SceneParts.Child(raceRoot, "Controls");
+            controls.AddComponent<Canvas>();
+            var button = SceneParts.Button(controls, "ThrottleButton");
             var throttle = button.gameObject.AddComponent<ThrottleButton>();
             throttle.throttleButton = button;
             throttle.throttleValue = 1f;
@@ -124,6 +129,7 @@ namespace Host
             foreach (var car in raceRoot.GetComponentsInChildren<IRDSCarControllerAI>(true))
             {
                 var body = SceneParts.Add<Collider>(car.gameObject, "Body");
+                body.transform.localPosition = Vector3.zero;
                 body.gameObject.layer = CarLayer;
                 if (car.GetDriverName() != "Player") continue;
 

@@ -9,8 +9,9 @@ namespace Host
 {
     /// <summary>
     /// The race scenes, one per scene name of the races data: one root, "Race", holding the
-    /// race itself (RaceTrack: the iRDS manager, the cars and the TMRCore view, Race/TMRCore) and
-    /// the race's sub-menus Consumables, HUD, Pause and Results.
+    /// race itself (RaceTrack: the iRDS manager, the cars and the TMRCore view, Race/TMRCore),
+    /// the race's sub-menus Consumables, HUD, Pause and Results, and the HUD and scene objects
+    /// (RaceHud).
     /// </summary>
     public static class RaceScene
     {
@@ -36,6 +37,8 @@ namespace Host
             var quit = SceneParts.Button(root.transform.Find("Pause").gameObject, "QuitButton");
             quit.onClick.AddListener(view.ExecuteQuitRace);
             RaceTrack.Wire(root, view);
+
+            RaceHud.Build(root);
         }
 
         /// <summary>The races' scene names, from the data files in ValueLoaderService's order.</summary>

@@ -8,10 +8,11 @@ namespace Host
 {
     /// <summary>
     /// Tuners, track record and rewarded link in the menu scene.
-    /// Menu/Garage/Tuners: the carousel (ScrollRectSnap, TunerManagerView), a card per tuner
-    /// (Tuners/&lt;tunerID&gt;: TunerDataView, names, the four stats, its Lock, which is also the
-    /// manager's lock of that slot; a tap asks for more info). Menu/Tuner Info: the detail pop-up
-    /// (Details: TunerExtraDataView, extra info, names, card container, LinkButton → OpenLink).
+    /// Menu/Garage/Tuners: the carousel (ScrollRectSnap) with a card per tuner (Tuners/&lt;tunerID&gt;:
+    /// TunerDataView, names, the four stats, its Lock; a tap asks for more info).
+    /// Menu/Garage/TunerSlots: the TunerManagerView's lock per tuner slot (TunerSlots/&lt;tunerID&gt;).
+    /// Menu/Tuner Info: the detail pop-up (Details: TunerExtraDataView, extra info, names, card
+    /// container, LinkButton → OpenLink).
     /// Menu/Garage/TunerRace: the tuner race offer card (tap → ExecuteSelectRace).
     /// Menu/Garage/RewardedLink: the rewarded link button. Menu/Race Select/TrackRecord: the track
     /// record. Menu/Pools: the pools "Menu" and "TunerCards", each holding the prefab "TunerCard".
@@ -41,7 +42,7 @@ namespace Host
             var list = SceneParts.Child(garage, "Tuners");
             list.SetActive(false);
             var scroll = list.AddComponent<ScrollRectSnap>();
-            var manager = list.AddComponent<TunerManagerView>();
+            var manager = SceneParts.Add<TunerManagerView>(garage, "TunerSlots");
             scroll.bttn = new Button[Tuners.Length];
             for (int i = 0; i < Tuners.Length; i++)
             {
@@ -54,7 +55,7 @@ namespace Host
                 SceneParts.Fill(card);
                 button.onClick.AddListener(card.ShowMoreInfo);
                 scroll.bttn[i] = button;
-                manager.Locks.Add(card.lockObject);
+                manager.Locks.Add(SceneParts.Text(manager.gameObject, Tuners[i], "Locked").gameObject);
             }
             list.SetActive(true);
             return scroll;

@@ -34,6 +34,9 @@ namespace Draterex {
         public override void FinishGame(GameCoreViewModel viewModel) {
             base.FinishGame(viewModel);
             
+            var racerList = RacerList();
+            if (racerList != null) racerList.ExecuteRacerListStop();
+            
             // Only a finish that the game takes (from GameOngoing to GameOver) ends the race: a
             // race reloaded at its finish, as iterationTesting does, gets no rewards.
             if (!(viewModel.GameState is GameOngoing))
@@ -50,7 +53,70 @@ namespace Draterex {
         public override void QuitRace(TMRCoreViewModel viewModel) {
             base.QuitRace(viewModel);
             
+            var racerList = RacerList();
+            if (racerList != null) racerList.ExecuteRacerListCleanup();
+            
             Publish(new SceneTransition { SceneName = "MenuScene" });
+        }
+        
+        /// <summary>
+        /// What one skill takes from the skill meter.
+        /// </summary>
+        public const float SkillCost = 25f;
+        
+        /// <summary>
+        /// A skill runs when the race has it available and the meter holds its cost, which it
+        /// takes.
+        /// </summary>
+        public override void TrySkill(TMRCoreViewModel viewModel, SkillType arg) {
+            base.TrySkill(viewModel, arg);
+            
+            var skill = (int)arg;
+            if (skill >= viewModel.SkillsAvailable.Count || !viewModel.SkillsAvailable[skill]) return;
+            if (viewModel.SkillMeter < SkillCost) return;
+            
+            viewModel.SkillMeter -= SkillCost;
+            viewModel.Execute(new ActivateSkillCommand { Skill = arg });
+        }
+        
+        /// <summary>
+        /// Reset (when the countdown ends) fills the meter and makes Boost, Overtake and Slow
+        /// available.
+        /// </summary>
+        public override void ActivateSkill(TMRCoreViewModel viewModel, ActivateSkillCommand arg) {
+            base.ActivateSkill(viewModel, arg);
+            
+            if (arg.Skill != SkillType.Reset) return;
+            viewModel.SkillMeter = viewModel.SkillMeterMax;
+            viewModel.SkillsAvailable.Clear();
+            viewModel.SkillsAvailable.AddRange(new[] { true, true, true });
+        }
+        
+        /// <summary>
+        /// The standings board's racer list holds the race's racers, then starts.
+        /// </summary>
+        public override void StartTheRace(TMRCoreViewModel viewModel) {
+            base.StartTheRace(viewModel);
+            
+            var racerList = RacerList();
+            if (racerList == null) return;
+            racerList.RacerList.Clear();
+            racerList.RacerList.AddRange(viewModel.Racers);
+            racerList.ExecuteRacerListStart();
+        }
+        
+        public override void ReloadGame(GameCoreViewModel viewModel) {
+            base.ReloadGame(viewModel);
+            
+            var racerList = RacerList();
+            if (racerList != null) racerList.ExecuteRacerListReset();
+        }
+        
+        /// <summary>
+        /// The racer list "RacerList" of the race scene's standings board, if it has one.
+        /// </summary>
+        private RacerListViewModel RacerList() {
+            return Container.Resolve<RacerListViewModel>("RacerList", true);
         }
     }
 }

@@ -34,8 +34,16 @@ namespace Game.Tests
             return w;
         }
 
-        /// <summary>The pre-race start button; the race runs after the 1 s start delay and the 3 s countdown.</summary>
-        static void StartRace(GameWorld w) => w.Do("tap Race/Consumables/StartButton");
+        /// <summary>
+        /// The pre-race start button; the race runs after the 1 s start delay and the 3 s countdown.
+        /// The player holds the throttle button, which drives the player's car.
+        /// </summary>
+        static void StartRace(GameWorld w)
+        {
+            w.Do("tap Race/Consumables/StartButton");
+            w.Do("wait 0.2");
+            w.Do("hold Race/Controls/ThrottleButton");
+        }
 
         static TMRCoreViewModel Core(GameWorld w) => w.Resolve<TMRCoreViewModel>("TMRCore");
 

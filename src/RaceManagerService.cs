@@ -23,7 +23,7 @@ namespace Draterex {
         private List<TunerDataViewModel> _tuners;
 
         /// <summary>
-        /// The race last selected; null until one is.
+        /// The race last selected.
         /// </summary>
         public RaceViewModel CurrentRace { get; set; }
 
@@ -39,8 +39,11 @@ namespace Draterex {
             }
         }
 
+        /// <summary>
+        /// The race last selected, or the first race until one is.
+        /// </summary>
         public RaceViewModel GetCurrentRace() {
-            return CurrentRace;
+            return CurrentRace ?? GetAvailableRaces().FirstOrDefault();
         }
 
         /// <summary>

@@ -24,12 +24,12 @@ namespace Draterex
         }
 
         /// <summary>
-        /// Retries every 0.1 s until the services are injected and a race is current, then shows
-        /// the stored record for the current race.
+        /// Retries every 0.1 s until the service is injected, then shows the stored record for the
+        /// current race.
         /// </summary>
         private void WaitForService()
         {
-            if (TMRCoreService == null || RaceManagerService == null || RaceManagerService.GetCurrentRace() == null)
+            if (TMRCoreService == null)
             {
                 Invoke("WaitForService", 0.1f);
                 return;

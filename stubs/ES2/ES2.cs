@@ -101,12 +101,6 @@ public class ES2Data
     internal ES2Data(JsonObject obj) { this.obj = obj; }
 
     public string[] GetTags() => obj.Select(p => p.Key).ToArray();
-    public bool TagExists(string tag) => obj.ContainsKey(tag);
-    public T Load<T>(string tag)
-    {
-        if (!obj.TryGetPropertyValue(tag, out var node)) throw new KeyNotFoundException("ES2: no tag " + tag);
-        return node == null ? default(T) : node.Deserialize<T>(ES2.Options);
-    }
 }
 
 // Only held in fields by the game; no options are read.

@@ -41,8 +41,7 @@ namespace UnityEngine.Purchasing
 
     public class PurchaseEventArgs
     {
-        internal PurchaseEventArgs(Product product) { purchasedProduct = product; }
-        public Product purchasedProduct { get; }
+        internal PurchaseEventArgs(Product product) { }
     }
 
     public class StandardPurchasingModule : IPurchasingModule

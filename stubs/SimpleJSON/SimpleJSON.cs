@@ -30,7 +30,6 @@ namespace SimpleJSON
         public virtual int AsInt => int.TryParse(Value, NumberStyles.Integer, Inv, out var v) ? v
             : double.TryParse(Value, NumberStyles.Float, Inv, out var d) ? (int)d : 0;
         public virtual float AsFloat => float.TryParse(Value, NumberStyles.Float, Inv, out var v) ? v : 0f;
-        public virtual double AsDouble => double.TryParse(Value, NumberStyles.Float, Inv, out var v) ? v : 0d;
         public virtual bool AsBool => bool.TryParse(Value, out var v) ? v
             : double.TryParse(Value, NumberStyles.Float, Inv, out var d) ? d != 0 : !string.IsNullOrEmpty(Value);
         public JSONArray AsArray => this as JSONArray;
@@ -50,10 +49,6 @@ namespace SimpleJSON
 
         public static implicit operator string(JSONNode d) => d == null ? null : d.Value;
         public static implicit operator JSONNode(string s) => s == null ? null : new JSONData(s);
-        public static implicit operator JSONNode(int n) => new JSONData(n);
-        public static implicit operator JSONNode(float n) => new JSONData(n);
-        public static implicit operator JSONNode(double n) => new JSONData(n);
-        public static implicit operator JSONNode(bool b) => new JSONData(b);
 
         static bool NullLike(object o) => o is null || (o is JSONNode n && n.IsNull);
         public static bool operator ==(JSONNode a, object b)
@@ -111,9 +106,6 @@ namespace SimpleJSON
         public override IEnumerable<JSONNode> Childs => dict.Values;
         public List<string> keys => new List<string>(dict.Keys);
 
-        public void Add(string aKey, JSONNode aItem) => this[aKey] = aItem;
-        public JSONNode Remove(string aKey) => dict.Remove(aKey, out var v) ? v : null;
-
         public IEnumerator<KeyValuePair<string, JSONNode>> GetEnumerator() => dict.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 
@@ -146,13 +138,6 @@ namespace SimpleJSON
         public override IEnumerable<JSONNode> Childs => list;
 
         public void Add(JSONNode aItem) => list.Add(aItem ?? new JSONNull());
-        public JSONNode Remove(int aIndex)
-        {
-            if (aIndex < 0 || aIndex >= list.Count) return null;
-            var v = list[aIndex];
-            list.RemoveAt(aIndex);
-            return v;
-        }
 
         public IEnumerator<JSONNode> GetEnumerator() => list.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -177,9 +162,7 @@ namespace SimpleJSON
         Kind kind;
 
         public JSONData(string aData) { data = aData ?? ""; kind = Kind.String; }
-        public JSONData(int aData) : this(aData.ToString(CultureInfo.InvariantCulture), Kind.Number) { }
         public JSONData(float aData) : this(aData.ToString("R", CultureInfo.InvariantCulture), Kind.Number) { }
-        public JSONData(double aData) : this(aData.ToString("R", CultureInfo.InvariantCulture), Kind.Number) { }
         public JSONData(bool aData) : this(aData ? "true" : "false", Kind.Bool) { }
         internal JSONData(string text, Kind kind) { data = text; this.kind = kind; }
 

@@ -16,19 +16,10 @@ namespace UniRx
         // --- timers on the Unity frame loop (FrameLoop.Updated), scaled time: paused at timeScale 0 ---
 
         public static IObservable<long> Timer(TimeSpan dueTime) => TimerCore(dueTime.TotalSeconds, -1);
-        public static IObservable<long> Timer(TimeSpan dueTime, TimeSpan period) => TimerCore(dueTime.TotalSeconds, period.TotalSeconds);
-        public static IObservable<long> Interval(TimeSpan period) => TimerCore(period.TotalSeconds, period.TotalSeconds);
 
         // Fires in the frame Time.frameCount reaches (frame at subscription) + dueTimeFrameCount.
         public static IObservable<long> TimerFrame(int dueTimeFrameCount, FrameCountType frameCountType = FrameCountType.Update)
             => TimerFrameCore(dueTimeFrameCount);
-
-        // One value per frame: 0, 1, 2, ...
-        public static IObservable<long> EveryUpdate() => Rx.Create<long>(o =>
-        {
-            long n = 0;
-            return FrameHook.Add(() => { o.OnNext(n++); return false; });
-        });
 
         static IObservable<long> TimerCore(double due, double period) => Rx.Create<long>(o =>
         {
@@ -57,24 +48,10 @@ namespace UniRx
             });
         });
 
-        // --- plain factories ---
-
-        public static IObservable<T> Return<T>(T value) => Rx.Return(value);
-        public static IObservable<T> Empty<T>() => Rx.Empty<T>();
-        public static IObservable<T> Create<T>(Func<IObserver<T>, IDisposable> subscribe) => Rx.Create(subscribe);
-        public static IObservable<T> Merge<T>(params IObservable<T>[] sources) => Rx.Merge(sources);
-
         // --- operators ---
 
         public static IObservable<T> Where<T>(this IObservable<T> source, Func<T, bool> predicate) => Rx.Where(source, predicate);
-        public static IObservable<R> Select<T, R>(this IObservable<T> source, Func<T, R> selector) => Rx.Select(source, selector);
         public static IObservable<T> Take<T>(this IObservable<T> source, int count) => Rx.Take(source, count);
-        public static IObservable<T> Skip<T>(this IObservable<T> source, int count) => Rx.Skip(source, count);
-        public static IObservable<T> First<T>(this IObservable<T> source) => Rx.Take(source, 1);
-        public static IObservable<T> First<T>(this IObservable<T> source, Func<T, bool> predicate) => Rx.Take(Rx.Where(source, predicate), 1);
-        public static IObservable<T> DistinctUntilChanged<T>(this IObservable<T> source) => Rx.DistinctUntilChanged(source);
-        public static IObservable<T> Merge<T>(this IObservable<T> source, IObservable<T> other) => Rx.Merge(source, other);
-        public static IObservable<T> AsObservable<T>(this IObservable<T> source) => Rx.AsObservable(source);
     }
 
     // Runs callbacks once per frame on UnityEngine.FrameLoop.Updated; a callback returning true is removed.

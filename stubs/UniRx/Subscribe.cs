@@ -11,11 +11,7 @@ namespace UniRx
     // so these are the only Subscribe(Action<T>) extensions it sees.
     public static class ObservableExtensions
     {
-        public static IDisposable Subscribe<T>(this IObservable<T> source) => RxSubscribe.Subscribe(source);
         public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext) => RxSubscribe.Subscribe(source, onNext);
-        public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action<Exception> onError) => RxSubscribe.Subscribe(source, onNext, onError);
-        public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action onCompleted) => RxSubscribe.Subscribe(source, onNext, onCompleted);
-        public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action<Exception> onError, Action onCompleted) => RxSubscribe.Subscribe(source, onNext, onError, onCompleted);
     }
 
     public static class DisposableExtensions
@@ -40,14 +36,6 @@ namespace UniRx
             return disposable;
         }
 
-        public static IDisposable DisposeWith(this IDisposable disposable, Component component)
-            => DisposeWith(disposable, component == null ? null : component.gameObject);
-
-        public static T AddTo<T>(this T disposable, ICollection<IDisposable> container) where T : IDisposable
-        {
-            container.Add(disposable);
-            return disposable;
-        }
     }
 
     // Added by DisposeWith; disposes its list when its GameObject is destroyed.

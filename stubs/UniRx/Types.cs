@@ -22,7 +22,6 @@ namespace UniRx
     public class Subject<T> : IObserver<T>, IObservable<T>, IDisposable
     {
         readonly rx::System.Reactive.Subjects.Subject<T> inner = new rx::System.Reactive.Subjects.Subject<T>();
-        public bool HasObservers => inner.HasObservers;
         public void OnNext(T value) => inner.OnNext(value);
         public void OnError(Exception error) => inner.OnError(error);
         public void OnCompleted() => inner.OnCompleted();
@@ -35,7 +34,6 @@ namespace UniRx
         readonly RxDisposables.CompositeDisposable inner = new RxDisposables.CompositeDisposable();
         public int Count => inner.Count;
         public bool IsReadOnly => false;
-        public bool IsDisposed => inner.IsDisposed;
         public void Add(IDisposable item) => inner.Add(item);
         public bool Remove(IDisposable item) => inner.Remove(item);
         public void Clear() => inner.Clear();

@@ -21,15 +21,7 @@ namespace UnityEngine
             get => list.ToArray();
             set { list.Clear(); if (value != null) list.AddRange(value.OrderBy(k => k.time)); }
         }
-        public int length => list.Count;
         public Keyframe this[int index] => list[index];
-
-        public int AddKey(float time, float value)
-        {
-            list.Add(new Keyframe(time, value));
-            keys = list.ToArray();
-            return list.FindIndex(k => k.time == time);
-        }
 
         public float Evaluate(float time)
         {

@@ -6,8 +6,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public float aspect => (float)Screen.width / Screen.height;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
@@ -30,11 +28,6 @@ namespace UnityEngine
                 return new Vector3(0.5f + local.x / (2 * orthographicSize * aspect), 0.5f + local.y / (2 * orthographicSize), local.z);
             float halfH = (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * (local.z == 0 ? 1e-5f : local.z);
             return new Vector3(0.5f + local.x / (2 * halfH * aspect), 0.5f + local.y / (2 * halfH), local.z);
-        }
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            var v = WorldToViewportPoint(p);
-            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
         }
     }
 }

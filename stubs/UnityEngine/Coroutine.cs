@@ -12,7 +12,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public sealed class Coroutine : YieldInstruction
     {
@@ -42,7 +41,6 @@ namespace UnityEngine
             {
                 case WaitForSeconds w: wait = Wait.Seconds; until = Time.time + w.seconds; break;
                 case WaitForEndOfFrame _: wait = Wait.EndOfFrame; break;
-                case WaitForFixedUpdate _: wait = Wait.Fixed; break;
                 case Coroutine c: wait = Wait.Inner; inner = c; break;
                 case IEnumerator e:
                     inner = FrameLoop.StartCoroutine(owner, e);
@@ -56,8 +54,6 @@ namespace UnityEngine
     // Scene loads finish at once here, so an operation is always done.
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone => true;
         public float progress => 1f;
-        public bool allowSceneActivation { get; set; } = true;
     }
 }

@@ -25,11 +25,6 @@ namespace UnityEngine
         // Exceptions thrown by messages, coroutines and Invoke calls (Unity logs them and carries on).
         public static readonly List<Exception> Errors = new List<Exception>();
 
-        // Every live GameObject, in creation order.
-        public static IReadOnlyList<GameObject> Objects => AllObjects();
-        // The root objects of every loaded scene (and of DontDestroyOnLoad).
-        public static GameObject[] Roots => AllObjects().Where(g => g.transform.parent == null).ToArray();
-
         internal static GameObject[] AllObjects() => objects.Where(g => !g.destroyed && !g.transform.root.gameObject.isAsset).ToArray();
 
         // Turns a new object into a prefab asset: outside every scene, never active, never sent messages;
@@ -294,9 +289,6 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour owner, string name)
             => invokes.RemoveAll(i => i.owner == owner && (name == null || i.name == name));
-
-        internal static bool IsInvoking(MonoBehaviour owner, string name)
-            => invokes.Any(i => i.owner == owner && (name == null || i.name == name));
 
         static void RunInvokes()
         {

@@ -32,8 +32,5 @@ namespace UnityEngine
         public static float Sin(float v) => (float)Math.Sin(v);
         public static float Cos(float v) => (float)Math.Cos(v);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-        public static float InverseLerp(float a, float b, float v) => a == b ? 0f : Clamp01((v - a) / (b - a));
-        public static float MoveTowards(float cur, float target, float maxDelta)
-            => Abs(target - cur) <= maxDelta ? target : cur + Sign(target - cur) * maxDelta;
     }
 }

@@ -6,8 +6,7 @@ namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
-        internal bool awoken, started, startQueued, onEnableCalled;
-
+        internal bool awoken, started, onEnableCalled;
 
         public Coroutine StartCoroutine(IEnumerator routine) => FrameLoop.StartCoroutine(this, routine);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
@@ -18,14 +17,10 @@ namespace UnityEngine
         }
         public void StopCoroutine(IEnumerator routine) => FrameLoop.StopCoroutines(this, c => c.routine == routine);
         public void StopCoroutine(Coroutine routine) => FrameLoop.StopCoroutines(this, c => c == routine);
-        public void StopCoroutine(string methodName) => FrameLoop.StopCoroutines(this, c => c.methodName == methodName);
         public void StopAllCoroutines() => FrameLoop.StopCoroutines(this, c => true);
 
         public void Invoke(string methodName, float time) => FrameLoop.AddInvoke(this, methodName, time, -1f);
         public void CancelInvoke() => FrameLoop.CancelInvoke(this, null);
-        public void CancelInvoke(string methodName) => FrameLoop.CancelInvoke(this, methodName);
-        public bool IsInvoking() => FrameLoop.IsInvoking(this, null);
-        public bool IsInvoking(string methodName) => FrameLoop.IsInvoking(this, methodName);
 
         public static void print(object message) => Debug.Log(message);
     }

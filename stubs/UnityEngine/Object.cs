@@ -32,10 +32,6 @@ namespace UnityEngine
         {
             if (!IsNull(obj)) FrameLoop.QueueDestroy(obj, t);
         }
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj)) FrameLoop.DestroyNow(obj);
-        }
         public static void DontDestroyOnLoad(Object obj)
         {
             var go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -46,8 +42,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, false);
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
             => (T)Clone(original, parent, worldPositionStays);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-            => Instantiate(original, position, rotation, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
             var copy = (T)Clone(original, parent, true);
@@ -55,7 +49,6 @@ namespace UnityEngine
             t.position = position; t.rotation = rotation;
             return copy;
         }
-        public static Object Instantiate(Object original) => Clone(original, null);
 
         static Object Clone(Object original, Transform parent, bool worldPositionStays = true)
         {

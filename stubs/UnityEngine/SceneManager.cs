@@ -10,7 +10,6 @@ namespace UnityEngine.SceneManagement
     internal sealed class SceneRecord
     {
         public string name;
-        public bool isLoaded;
         public int handle;
         public bool implicitScene; // made for objects created before any scene was loaded
     }
@@ -21,10 +20,7 @@ namespace UnityEngine.SceneManagement
         internal Scene(SceneRecord record) { this.record = record; }
 
         public string name => record?.name;
-        public bool isLoaded => record != null && record.isLoaded;
-        public bool IsValid() => record != null;
         public int handle => record?.handle ?? 0;
-        public int buildIndex => -1;
         public GameObject[] GetRootGameObjects()
         {
             var r = record;
@@ -45,34 +41,22 @@ namespace UnityEngine.SceneManagement
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
         public static event Action<Scene> sceneUnloaded;
-        public static event Action<Scene, Scene> activeSceneChanged;
 
         static readonly List<SceneRecord> loaded = new List<SceneRecord>();
         static SceneRecord active, building;
         static int nextHandle;
-        internal static SceneRecord DontDestroyScene = new SceneRecord { name = "DontDestroyOnLoad", isLoaded = true };
+        internal static SceneRecord DontDestroyScene = new SceneRecord { name = "DontDestroyOnLoad" };
 
-        public static int sceneCount => loaded.Count;
         public static Scene GetActiveScene() => new Scene(active ?? Default());
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (scene.record == null || !scene.record.isLoaded) return false;
-            var old = GetActiveScene();
-            active = scene.record;
-            activeSceneChanged?.Invoke(old, scene);
-            return true;
-        }
-        public static Scene GetSceneAt(int index) => new Scene(loaded[index]);
-        // The loaded scenes (like Unity, not the DontDestroyOnLoad one; FrameLoop.Roots has every root).
+        // The loaded scenes (like Unity, not the DontDestroyOnLoad one).
         public static Scene[] GetAllScenes() => loaded.Select(s => new Scene(s)).ToArray();
-        public static Scene GetSceneByName(string name) => new Scene(loaded.FirstOrDefault(s => s.name == name));
 
         // New root objects go to the scene being built, else to the active scene.
         internal static SceneRecord SceneForNewObject() => building ?? active ?? Default();
 
         static SceneRecord Default()
         {
-            var s = new SceneRecord { name = "Untitled", isLoaded = true, handle = ++nextHandle, implicitScene = true };
+            var s = new SceneRecord { name = "Untitled", handle = ++nextHandle, implicitScene = true };
             loaded.Add(s);
             active = s;
             return s;
@@ -94,7 +78,6 @@ namespace UnityEngine.SceneManagement
             building = record;
             try { builder(); }
             finally { building = outer; }
-            record.isLoaded = true;
             // The first scene the host loads becomes the active one, even when it is loaded additively.
             if (active != null && active.implicitScene && new Scene(active).rootCount == 0) loaded.Remove(active);
             if (mode == LoadSceneMode.Single || active == null || active.implicitScene)
@@ -104,12 +87,6 @@ namespace UnityEngine.SceneManagement
             }
             sceneLoaded?.Invoke(new Scene(record), mode);
         }
-        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
-        {
-            LoadScene(sceneName, mode);
-            return new AsyncOperation();
-        }
 
         public static AsyncOperation UnloadSceneAsync(string sceneName)
         {
@@ -117,17 +94,10 @@ namespace UnityEngine.SceneManagement
             if (s != null) Unload(s);
             return new AsyncOperation();
         }
-        public static AsyncOperation UnloadSceneAsync(Scene scene)
-        {
-            if (scene.record != null && loaded.Contains(scene.record)) Unload(scene.record);
-            return new AsyncOperation();
-        }
-        public static bool UnloadScene(string sceneName) { bool had = GetSceneByName(sceneName).IsValid(); UnloadSceneAsync(sceneName); return had; }
 
         static void Unload(SceneRecord s)
         {
             foreach (var root in new Scene(s).GetRootGameObjects()) FrameLoop.DestroyNow(root);
-            s.isLoaded = false;
             loaded.Remove(s);
             if (active == s) active = loaded.FirstOrDefault();
             sceneUnloaded?.Invoke(new Scene(s));
@@ -138,8 +108,8 @@ namespace UnityEngine.SceneManagement
             Builders.Clear();
             loaded.Clear();
             active = building = null;
-            sceneLoaded = null; sceneUnloaded = null; activeSceneChanged = null;
-            DontDestroyScene = new SceneRecord { name = "DontDestroyOnLoad", isLoaded = true };
+            sceneLoaded = null; sceneUnloaded = null;
+            DontDestroyScene = new SceneRecord { name = "DontDestroyOnLoad" };
         }
     }
 }

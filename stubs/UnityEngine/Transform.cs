@@ -66,7 +66,6 @@ namespace UnityEngine
         }
         public Transform FindChild(string path) => Find(path);
 
-        public int GetSiblingIndex() => _parent == null ? 0 : _parent.children.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
             if (_parent == null) return;

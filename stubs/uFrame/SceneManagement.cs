@@ -12,7 +12,6 @@ namespace uFrame.Kernel
     {
         public string SceneName { get; set; }
         public ISceneSettings Settings { get; set; }
-        public bool RestrictToSingleScene { get; set; }
     }
 
     public class UnloadSceneCommand
@@ -39,7 +38,6 @@ namespace uFrame.Kernel
         void LoadScene(LoadSceneCommand cmd)
         {
             if (string.IsNullOrEmpty(cmd.SceneName)) return;
-            if (cmd.RestrictToSingleScene && SceneManager.GetSceneByName(cmd.SceneName).isLoaded) return;
             LastSettings = cmd.Settings;
             SceneManager.LoadScene(cmd.SceneName, LoadSceneMode.Additive);
         }

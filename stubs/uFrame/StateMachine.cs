@@ -20,7 +20,6 @@ namespace Invert.StateMachine
         public List<StateTransition> Transitions { get; } = new List<StateTransition>();
         public List<StateMachineTrigger> Triggers { get; } = new List<StateMachineTrigger>();
 
-        public State CurrentState => Value;
         public State State => Value;
 
         public virtual void Compose(List<State> states) { }

@@ -40,9 +40,6 @@ namespace uFrame.MVVM
         protected virtual void FillCommands(List<ViewModelCommandInfo> list) { }
         protected virtual void FillProperties(List<ViewModelPropertyInfo> list) { }
 
-        public List<ViewModelCommandInfo> Commands { get { var l = new List<ViewModelCommandInfo>(); FillCommands(l); return l; } }
-        public List<ViewModelPropertyInfo> Properties { get { var l = new List<ViewModelPropertyInfo>(); FillProperties(l); return l; } }
-
         public void Publish(object evt) => Aggregator.Publish(evt);
 
         public IDisposable AddBinding(IDisposable d) { disposables.Add(d); return d; }
@@ -58,10 +55,6 @@ namespace uFrame.MVVM
 
     public interface IObservableProperty
     {
-        object ObjectValue { get; set; }
-        string PropertyName { get; }
-        Type ValueType { get; }
-        ViewModel Owner { get; }
         IDisposable SubscribeObject(Action<object> onChange);
     }
 
@@ -73,11 +66,8 @@ namespace uFrame.MVVM
 
         public P() { }
         public P(T value) { _value = value; }
-        public P(ViewModel owner, string propertyName) { Owner = owner; PropertyName = propertyName; }
+        public P(ViewModel owner, string propertyName) { }
 
-        public ViewModel Owner { get; set; }
-        public string PropertyName { get; set; }
-        public Type ValueType => typeof(T);
         public T LastValue { get; private set; }
 
         public virtual T Value
@@ -85,8 +75,6 @@ namespace uFrame.MVVM
             get { return _value; }
             set { LastValue = _value; _value = value; subject.OnNext(value); }
         }
-
-        public object ObjectValue { get => Value; set => Value = (T)value; }
 
         protected void SetValueSilently(T value) { _value = value; }
 
@@ -116,15 +104,9 @@ namespace uFrame.MVVM
         public ViewModel Sender { get; set; }
     }
 
-    public interface ISignal
-    {
-        ViewModel ViewModel { get; }
-        Type SignalType { get; }
-    }
-
     // OnNext sets Sender to the owning view model, runs Action (the controller's handler), then
     // notifies the subscribers.
-    public class Signal<T> : ISignal, IObservable<T>
+    public class Signal<T> : IObservable<T>
     {
         readonly UfSubject<T> subject = new UfSubject<T>();
 
@@ -132,7 +114,6 @@ namespace uFrame.MVVM
         public Signal(ViewModel viewModel, Action<T> action) { ViewModel = viewModel; Action = action; }
 
         public ViewModel ViewModel { get; }
-        public Type SignalType => typeof(T);
         public Action<T> Action { get; set; }
 
         public void OnNext(T value)
@@ -153,12 +134,8 @@ namespace uFrame.MVVM
         readonly UfSubject<(CollectionChange, T)> changes = new UfSubject<(CollectionChange, T)>();
 
         public ModelCollection() { }
-        public ModelCollection(ViewModel owner, string propertyName) { Owner = owner; PropertyName = propertyName; }
+        public ModelCollection(ViewModel owner, string propertyName) { }
 
-        public ViewModel Owner { get; set; }
-        public string PropertyName { get; set; }
-        public Type ValueType => typeof(T);
-        public object ObjectValue { get => this; set { } }
 
         public IObservable<(CollectionChange, T)> Changes => changes;
 
@@ -190,24 +167,13 @@ namespace uFrame.MVVM
 
     public class ViewModelCommandInfo
     {
-        public ViewModelCommandInfo(string name, object signal) { Name = name; Signal = signal; }
-        public string Name { get; set; }
-        public object Signal { get; set; }
+        public ViewModelCommandInfo(string name, object signal) { }
         public Type ParameterType { get; set; }
     }
 
     public class ViewModelPropertyInfo
     {
-        public ViewModelPropertyInfo(object property, bool isElementProperty, bool isCollectionProperty, bool isEnum, bool isComputed)
-        {
-            Property = property; IsElementProperty = isElementProperty; IsCollectionProperty = isCollectionProperty;
-            IsEnum = isEnum; IsComputed = isComputed;
-        }
-        public object Property { get; set; }
-        public bool IsElementProperty { get; set; }
-        public bool IsCollectionProperty { get; set; }
-        public bool IsEnum { get; set; }
-        public bool IsComputed { get; set; }
+        public ViewModelPropertyInfo(object property, bool isElementProperty, bool isCollectionProperty, bool isEnum, bool isComputed) { }
     }
 
     internal class AnonymousObserver<T> : IObserver<T>

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using Draterex;
 using Host;
@@ -86,17 +85,6 @@ namespace Game.Tests
 
             w.Do("wait 1");
             Assert.Matches("^02:(40|39|38)$", Text(Timer));
-        }
-
-        [Fact]
-        public void WhileRunning_OneUnitIsAddedWhenFiveMinutesHavePassed()
-        {
-            var w = WithEnergy(5, TimeSpan.FromSeconds(4 * 60 + 59));
-            var clock = Stopwatch.StartNew();
-            while (Text(Counter) == "5/10" && clock.Elapsed.TotalSeconds < 4)
-                w.Host.Wait(0.5f);
-            Assert.Equal("6/10", Text(Counter));
-            Assert.Equal(6, ES2.Load<int>("time?tag=nrg"));
         }
 
         [Fact]

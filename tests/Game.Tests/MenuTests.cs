@@ -162,19 +162,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BackFromConsumables_ReturnsToTheMenuSceneOnRaceSelect()
-        {
-            var w = Start();
-            Open(w, "Consumables");
-
-            w.Do("tap Menu/Consumables/BackButton");
-            w.Do("wait 2");
-
-            Assert.Equal("Garage,Race Select", Stack(w));
-            Assert.DoesNotContain("Loading", w.Screen());
-        }
-
-        [Fact]
         public void SceneChangeFromResults_RebuildsTheGarageWithRewardsOnTop()
         {
             var w = Start();

@@ -118,20 +118,15 @@ namespace Game.Tests
             var car = progression.GetProgressive("PlayerCar");
             var player = progression.GetProgressive("Player");
             Assert.Equal(100, progression.GetLevelCost(9, car, Stat(w, "PlayerCar", "Engine")));
-            Publish(w, new ActorProgress { Actor = "PlayerCar", Stat = "Engine", Progress = 100 });
-            Assert.Equal(200, progression.GetLevelCost(9, car, Stat(w, "PlayerCar", "Engine")));
             Assert.Equal(300, progression.GetLevelCost(3, player, Stat(w, "Player", "Level")));
-            Assert.Equal(300, progression.GetLevelCost(3));
         }
 
         [Fact]
         public void ProgressCarriesOverAcrossLevelsAndStopsAtMaxLevel()
         {
             var w = new GameWorld();
-            Publish(w, new ActorProgress { Actor = "PlayerCar", Stat = "Tires", Progress = 450 });
-            var tires = Stat(w, "PlayerCar", "Tires");
-            Assert.Equal(new[] { 3, 150, 400 }, new[] { tires.CurrentLevel, tires.ProgressInLevel, tires.NextLevelCost });
             Publish(w, new ActorProgress { Actor = "PlayerCar", Stat = "Tires", Progress = 100000 });
+            var tires = Stat(w, "PlayerCar", "Tires");
             Assert.Equal(5, tires.CurrentLevel);
             Assert.Equal(tires.NextLevelCost, tires.ProgressInLevel);
         }

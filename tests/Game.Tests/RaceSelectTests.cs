@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using Draterex;
 using Host;
@@ -15,19 +13,9 @@ namespace Game.Tests
     {
         const string Races = "Menu/Race Select/Races/";
 
-        /// <summary>A game whose player has been through the menu tutorial, which holds the menus until then.</summary>
-        static GameWorld NewGame()
-        {
-            var dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            Environment.SetEnvironmentVariable("GAME_SAVE_DIR", dir);
-            ES2.Save(true, "tutorial?tag=tutorial_finished_MenuTutorial");
-            return new GameWorld(dir);
-        }
-
         static GameWorld OpenRaceSelect()
         {
-            var w = NewGame();
+            var w = new GameWorld();
             w.Do("wait 1");
             w.Do("tap Menu/Garage/RaceButton");
             w.Do("wait 1");
@@ -91,11 +79,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TrackRecordsAndLinkRewardsAreKeptAfterARestart()
+        public void TrackRecordsAndLinkRewardsAreKeptAfterARestart_TheRecordBeingTheBestTime()
         {
             var w = new GameWorld();
             var core = w.Resolve<TMRCoreService>();
+            core.SetTrackRecord("Desert Run", 80f);
             core.SetTrackRecord("Desert Run", 75.5f);
+            core.SetTrackRecord("Desert Run", 90f);
             core.RewardLink("site");
 
             var again = w.Restart().Resolve<TMRCoreService>();
@@ -137,17 +127,6 @@ namespace Game.Tests
             Assert.Null(Core(w).Race);
             Assert.Equal("Garage,Race Select", Stack(w));
             Assert.DoesNotContain(w.Screen().Split('\n'), line => line.StartsWith("Race/"));
-        }
-
-        [Fact]
-        public void TheTrackRecordKeepsTheBestTime()
-        {
-            var core = new GameWorld().Resolve<TMRCoreService>();
-            core.SetTrackRecord("Desert Run", 80f);
-            core.SetTrackRecord("Desert Run", 90f);
-            core.SetTrackRecord("Desert Run", 70f);
-
-            Assert.Equal(70f, core.GetTrackRecord("Desert Run"));
         }
 
         [Fact]

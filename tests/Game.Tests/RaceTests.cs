@@ -15,11 +15,7 @@ namespace Game.Tests
         /// <summary>A game past the menu tutorial, in the pre-race menu of the race (the tuner race from the garage).</summary>
         static GameWorld EnterRace(string race = "Harbour Sprint", Action<GameWorld> before = null)
         {
-            var dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            Environment.SetEnvironmentVariable("GAME_SAVE_DIR", dir);
-            ES2.Save(true, "tutorial?tag=tutorial_finished_MenuTutorial");
-            var w = new GameWorld(dir);
+            var w = new GameWorld();
             before?.Invoke(w);
             w.Do("wait 1");
             if (race == "Tuner Duel")

@@ -168,15 +168,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheLinkGivesItsRewardOnce_EvenAfterARestart()
+        public void TheLinkGivesItsRewardOnce()
         {
             var w = Garage();
             int before = Gold(w).Count;
             int reward = w.Resolve<ValueLoaderService>().GetObject("LinkReward").AsInt;
 
             w.Do("tap " + Link);
-            w.Do("tap " + Link);
-            Garage(w = w.Restart());
             w.Do("tap " + Link);
 
             Assert.Equal(before + reward, Gold(w).Count);

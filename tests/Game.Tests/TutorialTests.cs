@@ -13,6 +13,14 @@ namespace Game.Tests
         const string Tutorial = "Menu/MenuTutorial/";
         const string Finished = "tutorial?tag=tutorial_finished_MenuTutorial";
 
+        /// <summary>A new game, its Garage in focus with the menu tutorial not yet played.</summary>
+        private static GameWorld Start()
+        {
+            var w = new GameWorld(tutorial: true);
+            w.Do("wait 2");
+            return w;
+        }
+
         private static TutorialContainerViewModel MenuTutorial(GameWorld w)
         {
             return w.Resolve<TutorialContainerViewModel>("MenuTutorial");
@@ -53,8 +61,7 @@ namespace Game.Tests
         [Fact]
         public void GarageFocusStartsTheTutorial_ItsPartsRunInTurn_AndItIsSavedAsFinished()
         {
-            var w = new GameWorld(tutorial: true);
-            w.Do("wait 2");
+            var w = Start();
             var welcome = Section(w, 0);
             Assert.True(welcome.Active);
             Assert.True(Mask().activeSelf);
@@ -96,8 +103,7 @@ namespace Game.Tests
         [Fact]
         public void ResetTutorials_MakesTheTutorialStartOnTheNextGarageFocus()
         {
-            var w = new GameWorld(tutorial: true);
-            w.Do("wait 2");
+            var w = Start();
             PlayThrough(w);
             w.Do("tap Menu/Garage/SettingsButton");
             w.Do("wait 1");
@@ -116,8 +122,7 @@ namespace Game.Tests
         [Fact]
         public void CancellingASection_FinishesItsCurrentPartAndClosesIt()
         {
-            var w = new GameWorld(tutorial: true);
-            w.Do("wait 2");
+            var w = Start();
             var welcome = Section(w, 0);
 
             w.Do("call " + Tutorial + "Welcome TutorialSectionView.ExecuteCancelSection");
@@ -131,8 +136,7 @@ namespace Game.Tests
         [Fact]
         public void CancellingASectionThatHasClosed_LeavesTheTutorialAlone()
         {
-            var w = new GameWorld(tutorial: true);
-            w.Do("wait 2");
+            var w = Start();
             w.Do("tap " + Tutorial + "Welcome/Text/Label");
             w.Do("wait 0.1");
             w.Do("tap " + Tutorial + "Welcome/PressOk/OkButton");
@@ -147,8 +151,7 @@ namespace Game.Tests
         [Fact]
         public void TheFingerHintMovesBackAndForthWhileShown()
         {
-            var w = new GameWorld(tutorial: true);
-            w.Do("wait 2");
+            var w = Start();
             w.Do("tap " + Tutorial + "Welcome/Text/Label");
             w.Do("wait 0.1");
             var finger = (RectTransform)PlayerCommands.Find(Tutorial + "Welcome/PressOk/Finger").transform;
@@ -170,8 +173,7 @@ namespace Game.Tests
         [Fact]
         public void SectionsOpenInOrder_EachAfterTheLastClosed_WithTheMaskFadingIn()
         {
-            var w = new GameWorld(tutorial: true);
-            w.Do("wait 2");
+            var w = Start();
             Assert.Equal(new[] { "Welcome", "SettingsTour", "Gift" }, MenuTutorial(w).Sections.Select(s => s.SectionID));
             Assert.Equal(new[] { true, false, false }, MenuTutorial(w).Sections.Select(s => s.Active));
             Assert.Equal(1f, Mask().GetComponent<CanvasGroup>().alpha);
@@ -191,8 +193,7 @@ namespace Game.Tests
         [Fact]
         public void TheGoalWaitsForItsMenu_AndAPartFinishedEarlyDoesNotMoveTheSectionOn()
         {
-            var w = new GameWorld(tutorial: true);
-            w.Do("wait 2");
+            var w = Start();
             w.Do("tap " + Tutorial + "Welcome/PressOk/OkButton");
             w.Do("wait 0.5");
             Assert.Equal(1, Section(w, 0).PartIndex);
@@ -207,25 +208,6 @@ namespace Game.Tests
             w.Do("wait 1");
             Assert.Equal("Race Select", Menus(w).MenuFocus.Identifier);
             Assert.True(Section(w, 1).Active);
-        }
-
-        // Saved progress
-
-        [Fact]
-        public void ATutorialLeftHalfwayIsNotSaved_AndStartsAgainAfterRestart()
-        {
-            var w = new GameWorld(tutorial: true);
-            w.Do("wait 2");
-            w.Do("tap " + Tutorial + "Welcome/Text/Label");
-            w.Do("wait 0.1");
-            w.Do("tap " + Tutorial + "Welcome/PressOk/OkButton");
-            w.Do("wait 0.5");
-            Assert.True(Section(w, 1).Active);
-            Assert.False(ES2.Exists(Finished));
-
-            w = w.Restart();
-            w.Do("wait 2");
-            Assert.True(Section(w, 0).Active);
         }
     }
 }

@@ -46,9 +46,12 @@ namespace Game.Tests
             var cars = JSON.Parse(File.ReadAllText(Path.Combine(folder, "Cars.json"))).AsObject;
             foreach (var key in drivers.keys)
                 Assert.Equal(drivers[key].ToString(), values.GetObject(key).ToString());
+            // A key the first file lacks is looked up in the next one; colon paths go down the levels.
             foreach (var key in cars.keys)
-                if (drivers[key] == null)
-                    Assert.Equal(cars[key].ToString(), values.GetObject(key).ToString());
+                Assert.Equal(cars[key].ToString(), values.GetObject(key).ToString());
+            Assert.Equal(drivers["Settings"]["music_enabled"]["type"].Value, values.GetObject("Settings:music_enabled:type").Value);
+            Assert.Equal(cars["Progressives"]["PlayerCar"]["Aero"]["max_level"].AsInt, values.GetObject("Progressives:PlayerCar:Aero:max_level").AsInt);
+            Assert.True(values.GetObject("Progressives:NoSuchActor") == null);
 
             Assert.True(values.GetObject("NoSuchKey") == null);
             Assert.True(values.GetObject("NoSuchKey:Deeper:Still") == null);

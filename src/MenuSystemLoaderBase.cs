@@ -9,8 +9,8 @@ namespace Draterex
 {
 	/// <summary>
 	/// Sets up the menu system: a view model manager and a controller for the menu manager, the
-	/// sub-menus and their kinds, the transition and back buttons and the loading screen, plus the
-	/// one shared "MenuManager" view model.
+	/// sub-menus and their kinds, plus the one shared "MenuManager" view model. TMRUILoader
+	/// registers the transition and back buttons and the loading screen.
 	/// </summary>
 	public class MenuSystemLoaderBase : SystemLoader {
     
@@ -29,12 +29,6 @@ namespace Draterex
         private MenuSettingsPageController _MenuSettingsPageController;
 
         private MenuManagerController _MenuManagerController;
-
-        private MenuTransitionController _MenuTransitionController;
-
-        private BackButtonController _BackButtonController;
-
-        private LoadingScreenController _LoadingScreenController;
 
         [uFrame.IOC.Inject("MenuManager")]
         public virtual  MenuManagerViewModel MenuManager
@@ -147,47 +141,8 @@ namespace Draterex
             }
         }
 
-        [uFrame.IOC.Inject]
-        public virtual  MenuTransitionController MenuTransitionController
-        {
-            get {
-                if (_MenuTransitionController == null) {
-                    _MenuTransitionController = this.Container.CreateInstance(typeof(MenuTransitionController)) as MenuTransitionController;
-                }
-                return _MenuTransitionController;
-            }
-            set {
-                _MenuTransitionController = value;
-            }
-        }
 
-        [uFrame.IOC.Inject]
-        public virtual  BackButtonController BackButtonController
-        {
-            get {
-                if (_BackButtonController == null) {
-                    _BackButtonController = this.Container.CreateInstance(typeof(BackButtonController)) as BackButtonController;
-                }
-                return _BackButtonController;
-            }
-            set {
-                _BackButtonController = value;
-            }
-        }
 
-        [uFrame.IOC.Inject]
-        public virtual  LoadingScreenController LoadingScreenController
-        {
-            get {
-                if (_LoadingScreenController == null) {
-                    _LoadingScreenController = this.Container.CreateInstance(typeof(LoadingScreenController)) as LoadingScreenController;
-                }
-                return _LoadingScreenController;
-            }
-            set {
-                _LoadingScreenController = value;
-            }
-        }
 
         public override void Load()
         {
@@ -205,13 +160,6 @@ namespace Draterex
             Container.RegisterController<MenuSettingsPageController>(MenuSettingsPageController);
             Container.RegisterViewModelManager<MenuManagerViewModel>(new ViewModelManager<MenuManagerViewModel>());
             Container.RegisterController<MenuManagerController>(MenuManagerController);
-            // TMRUILoaderBase registers these three as well; the loader that runs later wins.
-            Container.RegisterViewModelManager<MenuTransitionViewModel>(new ViewModelManager<MenuTransitionViewModel>());
-            Container.RegisterController<MenuTransitionController>(MenuTransitionController);
-            Container.RegisterViewModelManager<BackButtonViewModel>(new ViewModelManager<BackButtonViewModel>());
-            Container.RegisterController<BackButtonController>(BackButtonController);
-            Container.RegisterViewModelManager<LoadingScreenViewModel>(new ViewModelManager<LoadingScreenViewModel>());
-            Container.RegisterController<LoadingScreenController>(LoadingScreenController);
             Container.RegisterViewModel(MenuManager, "MenuManager");
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for uFrame 1.x EventAggregator (uFrame.Kernel): Publish(object) and OnEvent<T>() over plain subjects (Subject.cs).
+// Stand-in for uFrame 1.x EventAggregator (uFrame.Kernel): Publish(object) and OnEvent<T>() over UniRx subjects.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,7 +22,7 @@ namespace uFrame.Kernel
             var ch = channels.FirstOrDefault(c => c.Type == typeof(TEvent));
             if (ch == null)
             {
-                var subject = new UfSubject<TEvent>();
+                var subject = new UniRx.Subject<TEvent>();
                 ch = new Channel { Type = typeof(TEvent), Subject = subject, Push = o => subject.OnNext((TEvent)o) };
                 channels.Add(ch);
             }

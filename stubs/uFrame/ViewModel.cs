@@ -61,7 +61,7 @@ namespace uFrame.MVVM
     // Every set notifies (equal value or not); Subscribe does not replay the current value.
     public class P<T> : IObservable<T>, IObservableProperty
     {
-        readonly UfSubject<T> subject = new UfSubject<T>();
+        readonly UniRx.Subject<T> subject = new UniRx.Subject<T>();
         T _value;
 
         public P() { }
@@ -90,7 +90,7 @@ namespace uFrame.MVVM
         // Recomputes Value whenever a dependency is set; does not evaluate at once.
         public IDisposable ToComputed(Func<T> action, params IObservableProperty[] properties)
         {
-            var all = new UfCompositeDisposable();
+            var all = new UniRx.CompositeDisposable();
             foreach (var p in properties)
                 if (p != null) all.Add(p.SubscribeObject(_ => Value = action()));
             return all;
@@ -108,7 +108,7 @@ namespace uFrame.MVVM
     // notifies the subscribers.
     public class Signal<T> : IObservable<T>
     {
-        readonly UfSubject<T> subject = new UfSubject<T>();
+        readonly UniRx.Subject<T> subject = new UniRx.Subject<T>();
 
         public Signal(ViewModel viewModel) { ViewModel = viewModel; }
         public Signal(ViewModel viewModel, Action<T> action) { ViewModel = viewModel; Action = action; }
@@ -131,7 +131,7 @@ namespace uFrame.MVVM
     // A list whose changes are observable; Clear reports every removed item.
     public class ModelCollection<T> : Collection<T>, IObservableProperty
     {
-        readonly UfSubject<(CollectionChange, T)> changes = new UfSubject<(CollectionChange, T)>();
+        readonly UniRx.Subject<(CollectionChange, T)> changes = new UniRx.Subject<(CollectionChange, T)>();
 
         public ModelCollection() { }
         public ModelCollection(ViewModel owner, string propertyName) { }

@@ -13,8 +13,7 @@ namespace Host
 
         public static void Build(GameObject menuRoot)
         {
-            var found = menuRoot.transform.Find("Garage");
-            var garage = found != null ? found.gameObject : SceneParts.Child(menuRoot, "Garage");
+            var garage = SceneParts.FindOrChild(menuRoot, "Garage");
 
             foreach (var stat in CarStats)
             {

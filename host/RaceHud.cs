@@ -25,23 +25,18 @@ namespace Host
         {
             Cameras(raceRoot);
             Throttle(raceRoot);
-            var hud = Menu(raceRoot, "HUD");
+            var hud = SceneParts.FindOrChild(raceRoot, "HUD");
             Skills(hud);
             SkillMeter(hud);
             Standings(hud);
             Markers(raceRoot);
-            LapTimes(Menu(raceRoot, "Results"));
+            LapTimes(SceneParts.FindOrChild(raceRoot, "Results"));
 
             Cars(raceRoot);
             Triggers(raceRoot);
             Scenery(raceRoot);
         }
 
-        private static GameObject Menu(GameObject raceRoot, string name)
-        {
-            var found = raceRoot.transform.Find(name);
-            return found != null ? found.gameObject : SceneParts.Child(raceRoot, name);
-        }
 
         /// <summary>
         /// Race/Controls/ThrottleButton, on a canvas of its own so that the player can hold it from

@@ -12,8 +12,7 @@ namespace Host
     {
         public static void Build(GameObject menuRoot)
         {
-            var found = menuRoot.transform.Find("Race Select");
-            var raceSelect = found != null ? found.gameObject : SceneParts.Child(menuRoot, "Race Select");
+            var raceSelect = SceneParts.FindOrChild(menuRoot, "Race Select");
 
             var list = SceneParts.Child(raceSelect, "Races");
             list.SetActive(false);

@@ -18,6 +18,13 @@ namespace Host
             return child;
         }
 
+        /// <summary>The child of that name, made if the scene has none yet.</summary>
+        public static GameObject FindOrChild(GameObject parent, string name)
+        {
+            var found = parent.transform.Find(name);
+            return found != null ? found.gameObject : Child(parent, name);
+        }
+
         public static T Add<T>(GameObject parent, string name) where T : Component
         {
             return Child(parent, name).AddComponent<T>();

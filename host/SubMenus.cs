@@ -35,8 +35,7 @@ namespace Host
         /// <summary>Menu/&lt;name&gt;, whose view model is the sub-menu &lt;name&gt; of MenuManager.Menus.</summary>
         public static GameObject SubMenu(GameObject menuRoot, string name)
         {
-            var found = menuRoot.transform.Find(name);
-            var menu = found != null ? found.gameObject : SceneParts.Child(menuRoot, name);
+            var menu = SceneParts.FindOrChild(menuRoot, name);
             menu.AddComponent<Canvas>();
             menu.AddComponent<SubMenuAnimation>();
             menu.AddComponent<SubMenuView>().Identifier = name;

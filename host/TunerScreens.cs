@@ -26,14 +26,14 @@ namespace Host
 
         public static void Build(GameObject menuRoot)
         {
-            var garage = Menu(menuRoot, "Garage");
+            var garage = SceneParts.FindOrChild(menuRoot, "Garage");
             Pools(menuRoot);
             var scroll = Carousel(garage);
             Details(menuRoot, scroll);
             TunerRace(garage);
             RewardedLink(garage);
 
-            var record = SceneParts.Add<TrackRecordView>(Menu(menuRoot, "Race Select"), "TrackRecord");
+            var record = SceneParts.Add<TrackRecordView>(SceneParts.FindOrChild(menuRoot, "Race Select"), "TrackRecord");
             SceneParts.Fill(record);
         }
 
@@ -120,12 +120,6 @@ namespace Host
             var numbers = SceneParts.Child(SceneParts.Child(SceneParts.Child(card, "tuners"), "tmr_stats_bg"), "upgrade numbers");
             foreach (var stat in new[] { "tmr_engine_stat", "tmr_tires_stat", "tmr_weight_stat", "tmr_aero_stat" })
                 SceneParts.Text(numbers, stat);
-        }
-
-        private static GameObject Menu(GameObject menuRoot, string name)
-        {
-            var found = menuRoot.transform.Find(name);
-            return found != null ? found.gameObject : SceneParts.Child(menuRoot, name);
         }
     }
 }

@@ -127,7 +127,8 @@ namespace Host
         {
             var (target, member, args) = Member(text);
             var method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                .First(m => m.Name == member && m.GetParameters().Length == args.Length);
+                .FirstOrDefault(m => m.Name == member && m.GetParameters().Length == args.Length && args.Length <= 1)
+                ?? throw new ArgumentException("no button can call " + member + " with " + args.Length + " arguments");
             var values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
             method.Invoke(target, values);
         }
@@ -136,15 +137,10 @@ namespace Host
         private void Set(string text)
         {
             var (target, member, args) = Member(text);
-            var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-            var field = target.GetType().GetField(member, flags);
-            if (field != null)
-            {
-                field.SetValue(target, Convert(args[0], field.FieldType));
-                return;
-            }
-            var property = target.GetType().GetProperty(member, flags);
-            property.SetValue(target, Convert(args[0], property.PropertyType));
+            var field = target.GetType().GetField(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (field == null || !field.IsPublic && field.GetCustomAttribute<SerializeField>() == null)
+                throw new ArgumentException("the inspector shows no field " + member + " on " + target.GetType().Name);
+            field.SetValue(target, Convert(args[0], field.FieldType));
         }
 
         private static (Component, string, string[]) Member(string text)
@@ -153,7 +149,11 @@ namespace Host
             int at = Array.FindIndex(words, w => w.Contains('.') && char.IsUpper(w[0]) && words.Length > 1);
             var path = string.Join(" ", words.Take(at));
             var dot = words[at].Split('.');
-            var target = Find(path).GetComponents<Component>().First(c => c.GetType().Name == dot[0]);
+            var found = Find(path);
+            // The kernel's services and loaders live in their own scene: the editor wires no button or field there.
+            if (found.transform.root.GetComponent<uFrame.Kernel.uFrameKernel>() != null)
+                throw new ArgumentException(path + " is in the kernel's scene");
+            var target = found.GetComponents<Component>().First(c => c.GetType().Name == dot[0]);
             return (target, dot[1], words.Skip(at + 1).ToArray());
         }
 

@@ -75,6 +75,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ThePlayersCommands_CannotReachTheKernel_SoTheUnpaidTankStaysAtTen()
+        {
+            var w = new GameWorld();
+            var gold = Gold(w).Count;
+            Assert.StartsWith("error:", w.Do("set uFrameKernel/EnergyService EnergyService._energyMax 15"));
+            Assert.StartsWith("error:", w.Do("call uFrameKernel/EnergyService EnergyService.GainEnergy true"));
+            Assert.StartsWith("error:", w.Do("call uFrameKernel/InventoryService InventoryService.RemoveResource Player Gold -5000"));
+            Assert.StartsWith("error:", w.Do("set Menu/Garage SubMenuView.canvas x"));
+            w.Do("wait 0.1");
+            Assert.Equal("10/10", Text(Counter));
+            Assert.Equal(gold, Gold(w).Count);
+        }
+
+        [Fact]
         public void BelowTheMaximum_TheTimeAwayIsMadeUpAtTheStart_AndTheCountdownGoesOn()
         {
             var w = WithEnergy(5, TimeSpan.FromSeconds(12 * 60 + 20));

@@ -7,8 +7,8 @@ namespace Host
     /// <summary>
     /// The race itself in the race scene: the iRDS manager (Race/IRDS, one lap), the camera, the
     /// cars under Race/Cars (the player's car "Player" last on the grid, then three rivals ahead of
-    /// it, each with its iRDS parts, CarStatSystem, LoadCarFromFile, SpeedBoost, CarSkills and
-    /// SkillEffect) and the TMRCore view with its SettingsIteration (Race/TMRCore/Iteration).
+    /// it, each with its iRDS parts, CarStatSystem, LoadCarFromFile, SpeedBoost, CarSkills,
+    /// SkillEffect and the AISettingsChanger of a tuning scene) and the TMRCore view with its SettingsIteration (Race/TMRCore/Iteration).
     /// </summary>
     public static class RaceTrack
     {
@@ -82,6 +82,7 @@ namespace Host
             SceneParts.Fill(SceneParts.Add<SkillEffect>(car, "Effects"));
 
             car.AddComponent<IRDSCarControllerAI>().driverName = driver;
+            car.AddComponent<AISettingsChanger>();
         }
 
         /// <summary>

@@ -6,7 +6,8 @@ namespace Draterex {
     
     /// <summary>
     /// Enters the selected race: one unit of energy is spent, the race becomes TMRCore's race and
-    /// the current race, and its scene is loaded. With no energy left nothing happens.
+    /// the current race, and its scene is loaded. With no energy left, or while a menu
+    /// transition runs, nothing happens.
     /// </summary>
     public class RaceController : RaceControllerBase {
         
@@ -16,10 +17,14 @@ namespace Draterex {
         [Inject]
         public RaceManagerService RaceManagerService;
         
+        [Inject("MenuManager")]
+        public MenuManagerViewModel MenuManager;
+        
         public override void SelectRace(RaceViewModel viewModel) {
             base.SelectRace(viewModel);
             
-            if (!EnergyService.ConsumeEnergy())
+            // The menu manager takes no scene change while a transition runs, so no race is entered.
+            if (MenuManager.TransitionInProgress || !EnergyService.ConsumeEnergy())
                 return;
             
             TMRCore.Race = viewModel;

@@ -22,6 +22,12 @@ namespace Draterex {
         public override void OpenPreRace(TMRCoreViewModel viewModel) {
             base.OpenPreRace(viewModel);
             
+            // The race left's player racer and skills go: the throttle views wait for the new
+            // racer, and the skills for the Reset at the countdown's end.
+            TMRCoreService.Player = null;
+            viewModel.SkillMeter = 0;
+            viewModel.SkillsAvailable.Clear();
+            
             // StartRace pairs Racers[i] with the i-th car of the race scene.
             viewModel.Racers.Clear();
             foreach (var car in IRDSStatistics.instance.GetAllDrivers())

@@ -298,6 +298,7 @@ namespace Draterex
             {
                 cars[i].onRaceEnd += EndReached;
             }
+            playerCar.onPositionChanged += PlayerPositionChanged;
 
             // The iRDS start is delayed one second; RaceStarted only becomes true in
             // RaceCountdownFinished.
@@ -469,7 +470,7 @@ namespace Draterex
 
         void PlayerPositionChanged()
         {
-            Publish(new StatEvent() { Name = "player_overtake", Function = StatEventType.Increment, Session = true });
+            Publish(new StatEvent() { Name = "player_overtake", Value = 1, Function = StatEventType.Increment, Session = true });
         }
 
         void FixedUpdate()

@@ -53,6 +53,8 @@ namespace Game.Tests
             var energy = w.Resolve<EnergyService>();
             int before = energy.EnergyLeft;
 
+            // A double tap enters one race.
+            w.Do("tap " + Races + "Desert Run");
             w.Do("tap " + Races + "Desert Run");
             w.Do("wait 2");
 

@@ -55,6 +55,15 @@ namespace Game.Tests
 
         static string Text(string path) => PlayerCommands.Find(path).GetComponent<Text>().text;
 
+        /// <summary>During the countdown the meter is empty and a skill tap is refused.</summary>
+        static void NoSkillBeforeTheCountdownEnds(GameWorld w)
+        {
+            w.Do("wait 1");
+            w.Do("tap Race/HUD/Skills/BoostButton");
+            Assert.Contains("Race/HUD/SkillMeter: 0 of 100", w.Screen("Race/HUD"));
+            Assert.Empty(Core(w).SkillsAvailable);
+        }
+
         // Jobs
 
         [Fact]
@@ -104,6 +113,7 @@ namespace Game.Tests
             w.Do("wait 1");
             Assert.Equal("Consumables", Focus(w));
             StartRace(w);
+            NoSkillBeforeTheCountdownEnds(w);
             Assert.Equal(new[] { 0f, 0f }, new[] { Car("Player").GetPosition(), Car("Player").GetCurrentTotalRaceTime() });
             w.Do("wait 6");
             Assert.True(Core(w).RaceStarted && Racer(w, "Player").RaceProgress > 0);
@@ -129,6 +139,8 @@ namespace Game.Tests
             Assert.True(Core(w).Results[0].IsPlayer);
             Assert.Equal(Car("Player").GetTotalTime(), w.Resolve<TMRCoreService>().GetTrackRecord("Harbour Sprint"));
             Assert.Equal(new[] { 1, 1 }, new[] { ES2.Load<int>("Stats.txt?tag=race_started"), ES2.Load<int>("Stats.txt?tag=race_finished") });
+            // From last on the grid to first: the player overtook each rival.
+            Assert.True(ES2.Load<int>("Stats.txt?tag=player_overtake") >= 3);
             Assert.Equal("Results", Focus(w));
             Assert.Equal(0f, Time.timeScale);
         }
@@ -174,6 +186,49 @@ namespace Game.Tests
             Assert.Equal(new[] { "1", "1.5" }, rows.Select(row => row[6]));
             Assert.All(rows, row => Assert.Equal(Car("Player").GetFastestLapTime().ToString(), row[19]));
             Assert.Equal(2, PlayerCommands.Find("Race/TMRCore/Iteration").GetComponent<SettingsIteration>().index);
+        }
+
+        [Fact]
+        public void TheNextRaceOfARun_DrivesOnlyOnTheHold_AndItsSkillsWaitForTheCountdown()
+        {
+            var w = EnterRace();
+            StartRace(w);
+            w.Do("wait 20");
+            w.Do("tap Race/Results/ContinueButton");
+            w.Do("wait 3");
+            w.Do("tap Menu/Rewards/BackButton");
+            w.Do("wait 1");
+            w.Do("tap Menu/Garage/RaceButton");
+            w.Do("wait 1");
+            w.Do("tap Menu/Race Select/Races/Desert Run");
+            w.Do("wait 2");
+
+            w.Do("tap Race/Consumables/StartButton");
+            NoSkillBeforeTheCountdownEnds(w);
+            w.Do("wait 20");
+            Assert.Equal(0f, Car("Player").GetPosition());
+            Assert.Equal(new[] { true, true, true }, Core(w).SkillsAvailable);
+            foreach (var skill in new[] { "Boost", "Slow", "Overtake" }) w.Do("tap Race/HUD/Skills/" + skill + "Button");
+            Assert.Equal(25f, Core(w).SkillMeter);
+
+            w.Do("hold Race/Controls/ThrottleButton");
+            w.Do("wait 30");
+            Assert.True(Car("Player").GetEndRace());
+        }
+
+        [Fact]
+        public void ARivalsTorqueRaisedThroughItsAISettingsChanger_BringsItHomeFirst()
+        {
+            var w = EnterRace();
+            StartRace(w);
+            w.Do("wait 5");
+            w.Do("set Race/Cars/Rival 1 AISettingsChanger.maxTorque 600");
+            w.Do("set Race/Cars/Rival 1 AISettingsChanger.changes true");
+            w.Do("wait 20");
+
+            // Without the change it is the last of the four (see the finishing order above).
+            Assert.Equal(600f, Torque("Rival 1"));
+            Assert.Equal("Rival 1", Core(w).Results[0].DriverName);
         }
 
         // Rules

@@ -11,7 +11,7 @@ namespace Host
 {
     /// <summary>
     /// The player's touches, one command a line (see README): tap, hold, release, toggle, slide,
-    /// call, set, wait, show, quit. A line starting with '#' is skipped.
+    /// drag, call, set, wait, show, quit. A line starting with '#' is skipped.
     /// </summary>
     public class PlayerCommands
     {
@@ -73,6 +73,12 @@ namespace Host
                     Find(path).GetComponent<Slider>().value = float.Parse(value, CultureInfo.InvariantCulture);
                     break;
                 }
+                case "drag":
+                {
+                    var (path, value) = SplitLast(rest);
+                    Drag(Find(path), float.Parse(value, CultureInfo.InvariantCulture));
+                    break;
+                }
                 case "call":
                     Call(rest);
                     break;
@@ -114,6 +120,22 @@ namespace Host
             var data = new PointerEventData(null);
             foreach (var entry in trigger.triggers.Where(e => e.eventID == type).ToList())
                 entry.callback.Invoke(data);
+        }
+
+        /// <summary>
+        /// A finger drags the scroll list at the path sideways by dx over a few frames: begin drag,
+        /// the list moves with the finger (as a scroll view moves its content), end drag.
+        /// </summary>
+        private void Drag(GameObject target, float dx)
+        {
+            const int steps = 10;
+            Pointer(target, EventTriggerType.BeginDrag);
+            for (int i = 0; i < steps; i++)
+            {
+                target.transform.localPosition += new Vector3(dx / steps, 0, 0);
+                _game.Frames(1);
+            }
+            Pointer(target, EventTriggerType.EndDrag);
         }
 
         private static (string, string) SplitLast(string text)

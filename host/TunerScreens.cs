@@ -8,8 +8,9 @@ namespace Host
 {
     /// <summary>
     /// Tuners, track record and rewarded link in the menu scene.
-    /// Menu/Garage/Tuners: the carousel (ScrollRectSnap) with a card per tuner (Tuners/&lt;tunerID&gt;:
-    /// TunerDataView, names, the four stats, its Lock; a tap asks for more info).
+    /// Menu/Garage/Tuners: the carousel (ScrollRectSnap, its drag wired to StartDrag/EndDrag) with a
+    /// card per tuner, CardSpacing apart (Tuners/&lt;tunerID&gt;: TunerDataView, names, the four stats,
+    /// its Lock; a tap asks for more info).
     /// Menu/Garage/TunerSlots: the TunerManagerView's lock per tuner slot (TunerSlots/&lt;tunerID&gt;).
     /// Menu/Tuner Info: the detail pop-up (Details: TunerExtraDataView, extra info, names, card
     /// container, LinkButton → OpenLink).
@@ -20,6 +21,8 @@ namespace Host
     public static class TunerScreens
     {
         public static readonly string[] Tuners = { "tuner1", "tuner2" };
+
+        public const float CardSpacing = 400f;
 
         public const string LinkUrl = "https://example.com/follow";
         public const string LinkTag = "follow";
@@ -42,11 +45,19 @@ namespace Host
             var list = SceneParts.Child(garage, "Tuners");
             list.SetActive(false);
             var scroll = list.AddComponent<ScrollRectSnap>();
+            var drag = list.AddComponent<EventTrigger>();
+            foreach (var (id, action) in new (EventTriggerType, System.Action)[] { (EventTriggerType.BeginDrag, scroll.StartDrag), (EventTriggerType.EndDrag, scroll.EndDrag) })
+            {
+                var entry = new EventTrigger.Entry { eventID = id };
+                entry.callback.AddListener(_ => action());
+                drag.triggers.Add(entry);
+            }
             var manager = SceneParts.Add<TunerManagerView>(garage, "TunerSlots");
             scroll.bttn = new Button[Tuners.Length];
             for (int i = 0; i < Tuners.Length; i++)
             {
                 var button = SceneParts.Button(list, Tuners[i]);
+                button.transform.localPosition = new Vector3(i * CardSpacing, 0, 0);
                 StatLabels(button.gameObject);
                 var card = button.gameObject.AddComponent<TunerDataView>();
                 card.tunerID = Tuners[i];
@@ -108,17 +119,19 @@ namespace Host
             {
                 var pool = SceneParts.Add<SpawnPool>(pools, name);
                 var prefab = SceneParts.Add<Image>(pool.gameObject, "TunerCard").gameObject;
-                if (name == "TunerCards") StatLabels(prefab);
+                // The race card's stat texts in the order of the tuner race's stats.
+                if (name == "TunerCards") StatLabels(prefab, "tmr_aero_stat", "tmr_weight_stat", "tmr_engine_stat", "tmr_tires_stat");
                 prefab.SetActive(false);
                 pool.prefabs.Add(prefab.transform);
             }
         }
 
-        /// <summary>A tuner card's stat texts, in the order engine, tires, weight, aero.</summary>
-        private static void StatLabels(GameObject card)
+        /// <summary>A tuner card's stat texts, by default in the order engine, tires, weight, aero.</summary>
+        private static void StatLabels(GameObject card, params string[] stats)
         {
             var numbers = SceneParts.Child(SceneParts.Child(SceneParts.Child(card, "tuners"), "tmr_stats_bg"), "upgrade numbers");
-            foreach (var stat in new[] { "tmr_engine_stat", "tmr_tires_stat", "tmr_weight_stat", "tmr_aero_stat" })
+            if (stats.Length == 0) stats = new[] { "tmr_engine_stat", "tmr_tires_stat", "tmr_weight_stat", "tmr_aero_stat" };
+            foreach (var stat in stats)
                 SceneParts.Text(numbers, stat);
         }
     }

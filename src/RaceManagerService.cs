@@ -128,7 +128,10 @@ namespace Draterex {
                     tunerRace.TunerName = tuner.FirstName + " " + tuner.Surname;
                     tunerRace.TunerCar = tuner.CarName;
                     tunerRace.TunerPicture = tuner.CardPrefab;
-                    tunerRace.TunerStats.AddRange(tuner.CarStats);
+                    // The card's stats are engine, tires, weight, aero; the rival's car reads
+                    // them as aero, chassis (weight), engine, tires.
+                    foreach (int stat in new[] { 3, 2, 0, 1 })
+                        tunerRace.TunerStats.Add(tuner.CarStats[stat]);
                     race = tunerRace;
                 } else {
                     race = this.CreateViewModel<RaceViewModel>();

@@ -19,6 +19,9 @@ namespace Draterex {
         [Inject]
         public TMRCoreService TMRCoreService;
         
+        [Inject]
+        public RaceManagerService RaceManagerService;
+        
         public override void OpenPreRace(TMRCoreViewModel viewModel) {
             base.OpenPreRace(viewModel);
             
@@ -52,6 +55,10 @@ namespace Draterex {
             var core = (TMRCoreViewModel)viewModel;
             var player = core.Results.First(result => result.IsPlayer);
             TMRCoreService.RewardRace(core.Race, player.Position, core.Results.Count - 1);
+            
+            // Beating the tuner at the current progress opens the next tuner and its race.
+            if (player.Position == 1 && core.Race == RaceManagerService.GetTunerRace())
+                RaceManagerService.CurrentTunerProgress++;
             
             Publish(new MenuTransition { TargetStack = new List<string> { "Results" } });
         }

@@ -273,7 +273,7 @@ namespace Game.Tests
         [InlineData("Harbour Sprint", 350f, 1f, 1200f)]
         [InlineData("Desert Run", 350f, 1.1f, 1200f)]
         [InlineData("Mountain Pass", 400f, 1f, 1150f)]
-        [InlineData("Tuner Duel", 400f, 1.1f, 1100f)]
+        [InlineData("Tuner Duel", 450f, 1.2f, 1150f)]
         public void TheRivalsGetThePlayersLevels_RaisedByTheRaceDifficulty_OrTheTunersStats(string race, float torque, float grip, float mass)
         {
             var w = EnterRace(race);

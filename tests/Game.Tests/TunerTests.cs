@@ -25,11 +25,9 @@ namespace Game.Tests
 
         static string Text(string path) => PlayerCommands.Find(path).GetComponent<Text>().text;
 
-        static string[] Stats(string card)
-        {
-            var numbers = PlayerCommands.Find(card + "/tuners/tmr_stats_bg/upgrade numbers").transform;
-            return Enumerable.Range(0, numbers.childCount).Select(i => numbers.GetChild(i).GetComponent<Text>().text).ToArray();
-        }
+        /// <summary>A card's stat texts: engine, tires, weight, aero.</summary>
+        static string[] Stats(string card) => new[] { "engine", "tires", "weight", "aero" }
+            .Select(stat => Text(card + "/tuners/tmr_stats_bg/upgrade numbers/tmr_" + stat + "_stat")).ToArray();
 
         /// <summary>The card's lock and the lock of the tuner's slot.</summary>
         static bool[] Locked(string tuner) =>
@@ -100,8 +98,52 @@ namespace Game.Tests
             // The rival's levels in this race are checked in RaceTests (the tuner's stats).
             var race = Assert.IsType<TunerRaceViewModel>(w.Resolve<TMRCoreViewModel>("TMRCore").Race);
             Assert.Equal(RaceType.Tuner, race.Type);
-            Assert.Equal(new[] { 3, 3, 2, 2 }, race.TunerStats);
+            // In the order the rival's car reads them: aero, chassis (weight), engine, tires.
+            Assert.Equal(new[] { 2, 2, 3, 3 }, race.TunerStats);
             Assert.Contains("Race/Consumables/Title: \"Consumables\"", w.Screen());
+        }
+
+        [Fact]
+        public void WinningTheTunerRace_UnlocksTheNextTuner_AndOffersItsRaceInstead()
+        {
+            var w = new GameWorld();
+            w.Resolve<ProgressionService>().GetProgressiveStat("PlayerCar", "Engine").CurrentLevel = 3;
+            Garage(w);
+            w.Do("tap Menu/Garage/TunerRace");
+            w.Do("wait 2");
+            w.Do("tap Race/Consumables/StartButton");
+            w.Do("wait 0.2");
+            w.Do("hold Race/Controls/ThrottleButton");
+            w.Do("wait 20");
+            Assert.True(w.Resolve<TMRCoreViewModel>("TMRCore").Results[0].IsPlayer);
+            w.Do("tap Race/Results/ContinueButton");
+            w.Do("wait 3");
+            w.Do("tap Menu/Rewards/BackButton");
+            w.Do("wait 1");
+
+            Assert.Equal(new[] { false, false }, Locked("tuner2"));
+            Assert.Equal("Sam Reed", Text("Menu/Garage/TunerRace/nameLabel"));
+            Assert.Equal("3000", Text("Menu/Garage/TunerRace/firstPrize"));
+            w.Do("tap Menu/Garage/TunerRace");
+            w.Do("wait 2");
+            Assert.Equal("Tuner Showdown", w.Resolve<TMRCoreViewModel>("TMRCore").Race.Name);
+        }
+
+        [Fact]
+        public void DraggingTheCarousel_FocusesTheCardNearestTheCentre_WhoseMoreInfoOpensItsPanel()
+        {
+            var w = new GameWorld();
+            w.Resolve<RaceManagerService>().CurrentTunerProgress = 1;
+            w = Garage(w.Restart());
+
+            w.Do("drag " + Tuners.TrimEnd('/') + " -250");
+            w.Do("wait 1");
+            Assert.Equal(-TunerScreens.CardSpacing, PlayerCommands.Find(Tuners.TrimEnd('/')).transform.localPosition.x, 1);
+            w.Do("tap " + Tuners + "tuner2");
+            w.Do("wait 1");
+
+            const string details = "Menu/Tuner Info/Details/";
+            Assert.Equal(new[] { "Track veteran", "Roadster", "Sam Reed" }, new[] { "extraInfo", "carNameLabel", "tunerNameLabel" }.Select(label => Text(details + label)));
         }
 
         [Fact]
@@ -152,19 +194,21 @@ namespace Game.Tests
         [Fact]
         public void MoreInfoOpensOnlyOnTheFocusedUnlockedCard()
         {
+            // Not in focus, then in focus but locked.
             var w = Garage();
             w.Do("tap " + Tuners + "tuner2");
-            w.Do("set " + Tuners.TrimEnd('/') + " ScrollRectSnap.minButtonNum 1");
+            w.Do("drag " + Tuners.TrimEnd('/') + " -250");
+            w.Do("wait 1");
             w.Do("tap " + Tuners + "tuner2");
             w.Do("wait 1");
             Assert.Null(GameObject.Find("Menu/Tuner Info"));
 
-            w.Resolve<RaceManagerService>().CurrentTunerProgress = 1;
-            w = Garage(w.Restart());
-            w.Do("set " + Tuners.TrimEnd('/') + " ScrollRectSnap.minButtonNum 1");
-            w.Do("tap " + Tuners + "tuner2");
+            // Dragged back past the middle, the list settles on the first card.
+            w.Do("drag " + Tuners.TrimEnd('/') + " 250");
             w.Do("wait 1");
-            Assert.Equal("Sam Reed", Text("Menu/Tuner Info/Details/tunerNameLabel"));
+            w.Do("tap " + Tuners + "tuner1");
+            w.Do("wait 1");
+            Assert.Equal("Alex Stone", Text("Menu/Tuner Info/Details/tunerNameLabel"));
         }
 
         [Fact]

@@ -13,7 +13,7 @@ namespace Host
     public static class SubMenus
     {
         public static readonly string[] Names =
-            { "Garage", "Race Select", "Consumables", "Rewards", "Results", "HUD", "Pause", "Settings" };
+            { "Garage", "Race Select", "Rewards", "Settings" };
 
         public static void Build(GameObject menuRoot)
         {
@@ -21,10 +21,6 @@ namespace Host
 
             Transition(menuRoot, "Garage/RaceButton", "Race Select", MenuTransitionType.Add);
             Transition(menuRoot, "Garage/SettingsButton", "Settings", MenuTransitionType.PopUp);
-            Transition(menuRoot, "Race Select/RaceButton", "Consumables", MenuTransitionType.Replace);
-            Transition(menuRoot, "Consumables/RaceButton", "Game", MenuTransitionType.Replace);
-            SceneTransition(menuRoot, "Pause/QuitButton", GameHost.MenuSceneName);
-            SceneTransition(menuRoot, "Results/ContinueButton", GameHost.MenuSceneName);
 
             var loading = SceneParts.Child(menuRoot, "LoadingScreen");
             var view = SceneParts.Fill(loading.AddComponent<LoadingScreenView>());
@@ -55,14 +51,6 @@ namespace Host
             view._TargetMenu = target;
             view._TransitionType = type;
             button.onClick.AddListener(view.ExecuteActivateTransition);
-        }
-
-        private static void SceneTransition(GameObject menuRoot, string path, string scene)
-        {
-            var button = Button(menuRoot, path);
-            var view = button.gameObject.AddComponent<MenuTransitionView>();
-            view._TargetScene = scene;
-            button.onClick.AddListener(view.ExecuteActivateSceneTransition);
         }
 
         private static Button Button(GameObject menuRoot, string path)

@@ -287,9 +287,6 @@ namespace UnityEngine
         internal static void AddInvoke(MonoBehaviour owner, string name, float time, float repeat)
             => invokes.Add(new InvokeCall { owner = owner, name = name, time = Time.time + time, repeat = repeat });
 
-        internal static void CancelInvoke(MonoBehaviour owner, string name)
-            => invokes.RemoveAll(i => i.owner == owner && (name == null || i.name == name));
-
         static void RunInvokes()
         {
             foreach (var i in invokes.ToArray())

@@ -109,13 +109,6 @@ namespace UnityEngine
             return null;
         }
 
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var mb in components.OfType<MonoBehaviour>().ToList())
-                if (!mb.destroyed) Messages.Call(mb, methodName, value == null ? Array.Empty<object>() : new[] { value });
-        }
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-
         // Find("name") searches every active object; Find("Root/Child/Grandchild") starts at an active root.
         public static GameObject Find(string name)
         {
@@ -135,5 +128,4 @@ namespace UnityEngine
         }
     }
 
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 }

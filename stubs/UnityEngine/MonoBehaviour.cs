@@ -20,7 +20,6 @@ namespace UnityEngine
         public void StopAllCoroutines() => FrameLoop.StopCoroutines(this, c => true);
 
         public void Invoke(string methodName, float time) => FrameLoop.AddInvoke(this, methodName, time, -1f);
-        public void CancelInvoke() => FrameLoop.CancelInvoke(this, null);
 
         public static void print(object message) => Debug.Log(message);
     }

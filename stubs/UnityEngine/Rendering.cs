@@ -39,11 +39,4 @@ namespace UnityEngine
     {
         public static void Combine(GameObject staticBatchRoot) { }
     }
-
-    public struct LayerMask
-    {
-        public int value;
-        public static implicit operator int(LayerMask m) => m.value;
-        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
-    }
 }

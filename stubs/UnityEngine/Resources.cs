@@ -14,10 +14,8 @@ namespace UnityEngine
 
     public static class Resources
     {
-        public static Object Load(string path) => Load(path, typeof(Object));
-        public static Object Load(string path, Type type)
+        public static Object Load(string path)
         {
-            if (!type.IsAssignableFrom(typeof(TextAsset))) return null;
             var root = Path.Combine(AppContext.BaseDirectory, "Resources");
             foreach (var ext in new[] { ".json", ".txt", ".bytes", "" })
             {

@@ -4,7 +4,6 @@ using Draterex;
 using Host;
 using UnityEngine;
 using UnityEngine.Purchasing;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -15,7 +14,7 @@ namespace Game.Tests
     {
         const string Counter = "Menu/Garage/EnergyCounter/energyCounter";
         const string Timer = "Menu/Garage/EnergyCounter/EnergyTimerLabel/energyTimer";
-        const string Menu = "Menu/Consumables/";
+        const string Menu = "Race/Consumables/";
 
         /// <summary>A game whose save says: this much energy, last gain this long ago.</summary>
         static GameWorld WithEnergy(int energy, TimeSpan ago)
@@ -41,14 +40,21 @@ namespace Game.Tests
 
         static ConsumableManagerViewModel Manager(GameWorld w) => w.Resolve<ConsumableManagerViewModel>("ConsumableManager");
 
-        /// <summary>The Consumables menu with this much gold, opened as the race select does.</summary>
-        static GameWorld AtConsumables(int gold, GameWorld w = null)
+        /// <summary>The race's pre-race Consumables menu with this much gold, reached through Race Select.</summary>
+        static GameWorld AtConsumables(int gold)
         {
-            w = w ?? new GameWorld();
+            var w = new GameWorld();
             Gold(w).Count = gold;
-            w.Resolve<MenuManagerViewModel>("MenuManager").ExecuteTransitionSimul("Consumables");
+            w.Do("tap Menu/Garage/RaceButton");
             w.Do("wait 1");
+            EnterHarbourSprint(w);
             return w;
+        }
+
+        static void EnterHarbourSprint(GameWorld w)
+        {
+            w.Do("tap Menu/Race Select/Races/Harbour Sprint");
+            w.Do("wait 2");
         }
 
         /// <summary>The consumable a selection slot shows, "" when the slot is hidden.</summary>
@@ -146,7 +152,8 @@ namespace Game.Tests
             Assert.Equal(new[] { "HealthConsumable", "EngineConsumable" }, Manager(w).ActiveConsumables.Select(c => c.Identifier));
             Assert.True(Consumable(w, "HealthConsumable").Active);
             Assert.Empty(Manager(w).SelectedConsumables);
-            Assert.Equal("HUD", w.Resolve<MenuManagerViewModel>("MenuManager").MenuStack.Last().Identifier);
+            // The HUD replaces the Consumables menu on the stack.
+            Assert.Equal(new[] { "HUD" }, w.Resolve<MenuManagerViewModel>("MenuManager").MenuStack.Select(m => m.Identifier));
         }
 
         [Fact]
@@ -157,10 +164,14 @@ namespace Game.Tests
             w.Do("tap " + Menu + "Icons/HealthConsumable");
             w.Do("tap " + Menu + "Icons/EngineConsumable");
             w.Do("tap " + Menu + "StartButton");
-
-            SceneManager.LoadScene(GameHost.MenuSceneName);
             w.Do("wait 1");
-            AtConsumables(390, w);
+
+            // The race is left from its pause menu, back on Race Select, and entered again.
+            w.Do("tap Race/HUD/BackButton");
+            w.Do("wait 1");
+            w.Do("tap Race/Pause/QuitButton");
+            w.Do("wait 3");
+            EnterHarbourSprint(w);
             Assert.Equal(new[] { "EngineConsumable" }, Manager(w).ActiveConsumables.Select(c => c.Identifier));
             Assert.Equal("EngineConsumable", Slot(1));
             Assert.Equal("0", Text(Menu + "Selection/CostText"));

@@ -22,12 +22,6 @@ namespace Game.Tests
 
         static bool Shows(GameWorld w, string menu) => w.Screen().Contains("Menu/" + menu + "/Title: \"" + menu + "\"");
 
-        static void Open(GameWorld w, string menu)
-        {
-            Manager(w).ExecuteTransitionSimul(menu);
-            w.Do("wait 1");
-        }
-
         [Fact]
         public void TheGameOpensOnTheGarageInFocus()
         {
@@ -77,61 +71,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Replace_AfterAnAdd_TakesTheOldMenuOffTheStack()
-        {
-            var w = Start();
-
-            w.Do("tap Menu/Garage/RaceButton");
-            w.Do("wait 1");
-            w.Do("tap Menu/Race Select/RaceButton");
-            w.Do("wait 1");
-
-            Assert.Equal("Garage,Consumables", Stack(w));
-            Assert.Equal("Consumables", Focus(w));
-            Assert.False(Shows(w, "Race Select"));
-        }
-
-        [Fact]
-        public void BackFromTheHUDPauses_AndBackFromPauseReturnsToTheGame()
-        {
-            var w = Start();
-            Open(w, "Consumables");
-
-            w.Do("tap Menu/Consumables/RaceButton");
-            w.Do("wait 1");
-            Assert.Equal("HUD", Stack(w));
-            Assert.False(Manager(w).MenuActive);
-
-            w.Do("tap Menu/HUD/BackButton");
-            w.Do("wait 1");
-            Assert.Equal("Pause", Stack(w));
-            Assert.True(Manager(w).MenuActive);
-
-            w.Do("tap Menu/Pause/BackButton");
-            w.Do("wait 1");
-            Assert.Equal("HUD", Stack(w));
-            Assert.True(Shows(w, "HUD"));
-            Assert.False(Manager(w).MenuActive);
-        }
-
-        [Fact]
-        public void SceneTransition_ShowsTheLoadingScreenUntilTheStackIsRebuilt()
-        {
-            var w = Start();
-            Open(w, "Pause");
-
-            w.Do("tap Menu/Pause/QuitButton");
-            Assert.Contains("Menu/LoadingScreen/screen/Text: \"Loading\"", w.Screen());
-
-            w.Do("wait 2");
-            Assert.DoesNotContain("Loading", w.Screen());
-            Assert.Single(UnityEngine.Object.FindObjectsOfType<MenuScene>());
-            Assert.Equal("Garage,Race Select", Stack(w));
-            Assert.Equal("Race Select", Focus(w));
-            Assert.True(Shows(w, "Race Select"));
-        }
-
-        [Fact]
         public void WhileATransitionRuns_AnotherIsIgnored()
         {
             var w = Start();
@@ -159,19 +98,6 @@ namespace Game.Tests
             Assert.Equal("", Stack(w));
             Assert.Null(Focus(w));
             Assert.False(Shows(w, "Garage"));
-        }
-
-        [Fact]
-        public void SceneChangeFromResults_RebuildsTheGarageWithRewardsOnTop()
-        {
-            var w = Start();
-            Open(w, "Results");
-
-            w.Do("tap Menu/Results/ContinueButton");
-            w.Do("wait 2");
-
-            Assert.Equal("Garage,Rewards", Stack(w));
-            Assert.Equal("Rewards", Focus(w));
         }
     }
 }

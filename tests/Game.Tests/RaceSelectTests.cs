@@ -53,9 +53,10 @@ namespace Game.Tests
             var energy = w.Resolve<EnergyService>();
             int before = energy.EnergyLeft;
 
-            // A double tap enters one race.
+            // A double tap enters one race; the loading screen shows until the race scene is in.
             w.Do("tap " + Races + "Desert Run");
             w.Do("tap " + Races + "Desert Run");
+            Assert.Contains("Menu/LoadingScreen/screen/Text: \"Loading\"", w.Screen());
             w.Do("wait 2");
 
             Assert.Equal(before - 1, energy.EnergyLeft);
@@ -78,24 +79,6 @@ namespace Game.Tests
             Assert.Equal("Garage,Race Select", Stack(w));
             Assert.DoesNotContain(w.Screen().Split('\n'), line => line.StartsWith("Race/"));
             Assert.Equal("Harbour Sprint", Text(Races + "Harbour Sprint/nameText"));
-        }
-
-        [Fact]
-        public void TrackRecordsAndLinkRewardsAreKeptAfterARestart_TheRecordBeingTheBestTime()
-        {
-            var w = new GameWorld();
-            var core = w.Resolve<TMRCoreService>();
-            core.SetTrackRecord("Desert Run", 80f);
-            core.SetTrackRecord("Desert Run", 75.5f);
-            core.SetTrackRecord("Desert Run", 90f);
-            core.RewardLink("site");
-
-            var again = w.Restart().Resolve<TMRCoreService>();
-
-            Assert.Equal(75.5f, again.GetTrackRecord("Desert Run"));
-            Assert.Equal(0f, again.GetTrackRecord("Harbour Sprint"));
-            Assert.True(again.LinkRewarded("site"));
-            Assert.False(again.LinkRewarded("other"));
         }
 
         // Rules
@@ -129,22 +112,6 @@ namespace Game.Tests
             Assert.Null(Core(w).Race);
             Assert.Equal("Garage,Race Select", Stack(w));
             Assert.DoesNotContain(w.Screen().Split('\n'), line => line.StartsWith("Race/"));
-        }
-
-        [Fact]
-        public void ALinkRewardIsGivenOncePerTag()
-        {
-            var w = new GameWorld();
-            var core = w.Resolve<TMRCoreService>();
-            var gold = w.Resolve<InventoryService>().GetResource("Player", "Gold");
-            int reward = w.Resolve<ValueLoaderService>().GetObject("LinkReward").AsInt;
-            int before = gold.Count;
-
-            core.RewardLink("site");
-            core.RewardLink("site");
-            core.RewardLink("shop");
-
-            Assert.Equal(before + 2 * reward, gold.Count);
         }
     }
 }

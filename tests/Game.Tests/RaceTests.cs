@@ -103,8 +103,10 @@ namespace Game.Tests
             float paused = Racer(w, "Player").Time;
             w.Do("wait 2");
             Assert.Equal(paused, Racer(w, "Player").Time);
+            Assert.Equal("Pause", Focus(w));
             w.Do("tap Race/Pause/BackButton");
             w.Do("wait 1");
+            Assert.Equal("HUD", Focus(w));
             Assert.True(Racer(w, "Player").Time > paused + 0.9f);
 
             w.Do("tap Race/HUD/BackButton");
@@ -123,6 +125,7 @@ namespace Game.Tests
             w.Do("tap Race/Pause/QuitButton");
             w.Do("wait 3");
             Assert.Equal("Race Select", Focus(w));
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<Draterex.MenuScene>());
             Assert.DoesNotContain(w.Screen().Split('\n'), line => line.StartsWith("Race/"));
             Assert.Equal(1f, Time.timeScale);
         }

@@ -150,7 +150,8 @@ namespace Game.Tests
         public void TheTrackRecordShowsTheCurrentRacesRecord()
         {
             var w = Garage();
-            w.Resolve<TMRCoreService>().SetTrackRecord("Desert Run", 75.5f);
+            // The record is the best time.
+            foreach (var time in new[] { 80f, 75.5f, 90f }) w.Resolve<TMRCoreService>().SetTrackRecord("Desert Run", time);
             w.Do("tap Menu/Garage/RaceButton");
             w.Do("wait 1");
 
@@ -202,13 +203,6 @@ namespace Game.Tests
             w.Do("tap " + Tuners + "tuner2");
             w.Do("wait 1");
             Assert.Null(GameObject.Find("Menu/Tuner Info"));
-
-            // Dragged back past the middle, the list settles on the first card.
-            w.Do("drag " + Tuners.TrimEnd('/') + " 250");
-            w.Do("wait 1");
-            w.Do("tap " + Tuners + "tuner1");
-            w.Do("wait 1");
-            Assert.Equal("Alex Stone", Text("Menu/Tuner Info/Details/tunerNameLabel"));
         }
 
         [Fact]

@@ -7,8 +7,9 @@ namespace Host
     /// <summary>
     /// The sub-menus of the menu scene (Menu/Garage, Menu/Race Select, ...): each with its canvas,
     /// SubMenuView (identifier = its name), SubMenuAnimation, a Title text and a BackButton; the
-    /// transition buttons between them; and the loading screen (Menu/LoadingScreen). A sub-menu that
-    /// another screen's builder has already made is reused.
+    /// transition buttons between them; the shared element Menu/TopBar (a SharedElementView, open while
+    /// the Garage or Race Select has focus); and the loading screen (Menu/LoadingScreen). A sub-menu
+    /// that another screen's builder has already made is reused.
     /// </summary>
     public static class SubMenus
     {
@@ -21,6 +22,15 @@ namespace Host
 
             Transition(menuRoot, "Garage/RaceButton", "Race Select", MenuTransitionType.Add);
             Transition(menuRoot, "Garage/SettingsButton", "Settings", MenuTransitionType.PopUp);
+
+            var topBar = SceneParts.Child(menuRoot, "TopBar");
+            topBar.AddComponent<Canvas>();
+            topBar.AddComponent<SubMenuAnimation>();
+            var shared = topBar.AddComponent<SharedElementView>();
+            shared.Identifier = "TopBar";
+            foreach (var name in new[] { "Garage", "Race Select" })
+                shared.sharingMenus.Add(menuRoot.transform.Find(name).GetComponent<SubMenuView>());
+            SceneParts.Text(topBar, "Title", "TopBar");
 
             var loading = SceneParts.Child(menuRoot, "LoadingScreen");
             var view = SceneParts.Fill(loading.AddComponent<LoadingScreenView>());

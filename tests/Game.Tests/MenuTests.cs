@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Menus: the menu stack, transition and back buttons, pause, scene changes and the loading screen.</summary>
+    /// <summary>Menus: the menu stack, transition and back buttons, the shared top bar, pause, scene changes and the loading screen.</summary>
     public class MenuTests
     {
         static GameWorld Start()
@@ -98,6 +98,36 @@ namespace Game.Tests
             Assert.Equal("", Stack(w));
             Assert.Null(Focus(w));
             Assert.False(Shows(w, "Garage"));
+        }
+    
+
+        [Fact]
+        public void TheTopBar_IsOpenOnlyWhileTheGarageOrRaceSelectHasFocus()
+        {
+            var w = Start();
+            Assert.True(Shows(w, "TopBar"));
+
+            w.Do("tap Menu/Garage/SettingsButton");
+            w.Do("wait 1");
+            Assert.False(Shows(w, "TopBar"));
+            w.Do("tap Menu/Settings/BackButton");
+            w.Do("wait 1");
+            Assert.True(Shows(w, "TopBar"));
+
+            w.Do("tap Menu/Garage/RaceButton");
+            w.Do("wait 1");
+            Assert.True(Shows(w, "TopBar"));
+
+            w.Do("tap Menu/Race Select/Races/Harbour Sprint");
+            w.Do("wait 2");
+            w.Do("tap Race/Consumables/StartButton");
+            w.Do("wait 0.2");
+            w.Do("hold Race/Controls/ThrottleButton");
+            w.Do("wait 20");
+            w.Do("tap Race/Results/ContinueButton");
+            w.Do("wait 3");
+            Assert.Equal("Rewards", Focus(w));
+            Assert.False(Shows(w, "TopBar"));
         }
     }
 }

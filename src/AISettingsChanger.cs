@@ -153,7 +153,7 @@ public class AISettingsChanger : MonoBehaviour {
 		waypoints.SegmentDistanceFromStart = otherWaypoint.SegmentDistanceFromStart;
 		waypoints.RelativeWaypointPositionPrevious = otherWaypoint.RelativeWaypointPositionPrevious;
 		waypoints.radiusHill = otherWaypoint.radiusHill;
-		waypoints.radius = otherWaypoint.radiusHill;
+		waypoints.radius = otherWaypoint.radius;
 		waypoints.nextTrackPath = otherWaypoint.nextTrackPath;
 		waypoints.nextTrack = otherWaypoint.nextTrack;
 		waypoints.managerCurrentWaypointRight = otherWaypoint.managerCurrentWaypointRight;

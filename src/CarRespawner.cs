@@ -18,14 +18,14 @@ public class CarRespawner : MonoBehaviour {
 		if (collider.gameObject.layer == 13) {
 
 			carAI = collider.GetComponentInParent<IRDSCarControllerAI> ();
-			StartCoroutine (RespawnCar());
+			StartCoroutine (RespawnCar(carAI));
 		}
 			
 
 
 	}
 
-	IEnumerator RespawnCar(){
+	IEnumerator RespawnCar(IRDSCarControllerAI carAI){
 		Debug.Log ("waiting...");
 		yield return new WaitForSeconds (delay);
 		Debug.Log ("wait over");

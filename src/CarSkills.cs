@@ -161,7 +161,8 @@ public class CarSkills : MonoBehaviour {
 
 	public void StopEffects(){
 
-
+		// A skill cut short by another never reaches its own restore of the overtake factor.
+		carAI.SetOvertakeFactor (origOvertake);
 		skillEffect.EndSpeed ();
 		skillEffect.EndOvertake ();
 		skillEffect.EndSlowdown ();

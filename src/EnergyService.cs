@@ -114,7 +114,7 @@ namespace Draterex
 
             if (EnergyMeter == null)
             {
-                this.CreateViewModel<EnergyMeterViewModel>();
+                EnergyMeter = this.CreateViewModel<EnergyMeterViewModel>();
             }
 
             EnergyMeter.EnergyMax = _energyMax;
@@ -208,7 +208,7 @@ namespace Draterex
 
         public int TimeLeft
         {
-            get { return DateTime.UtcNow.Minute; }
+            get { return _timeLeftUntilGain; }
         }
 
         /// <summary>

@@ -254,12 +254,9 @@ namespace Draterex
             _CarPositionProperty = new P<Vector3>(this, "CarPosition");
         }
         
-        /// <summary>
-        /// Name is neither read nor written, so it keeps its current value across a Read and is
-        /// absent from saved data.
-        /// </summary>
         public override void Read(ISerializerStream stream) {
             base.Read(stream);
+            Name = stream.DeserializeString("Name");
             Position = stream.DeserializeInt("Position");
             Time = stream.DeserializeFloat("Time");
             TimeAsString = stream.DeserializeString("TimeAsString");
@@ -277,6 +274,7 @@ namespace Draterex
         /// </summary>
         public override void Write(ISerializerStream stream) {
             base.Write(stream);
+            stream.SerializeString("Name", Name);
             stream.SerializeInt("Position", Position);
             stream.SerializeFloat("Time", Time);
             stream.SerializeString("TimeAsString", TimeAsString);

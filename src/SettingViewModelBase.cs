@@ -173,16 +173,17 @@ namespace Draterex
         }
         
         /// <summary>
-        /// Reads only the bool, number and Type; StringValue and SettingID keep their current
-        /// values. Type is stored as its int value, so reordering SettingType members changes how
-        /// stored data reads back.
+        /// Type is stored as its int value, so reordering SettingType members changes how stored
+        /// data reads back.
         /// </summary>
         public override void Read(ISerializerStream stream)
         {
             base.Read(stream);
             this.BoolValue = stream.DeserializeBool("BoolValue");
             this.NumberValue = stream.DeserializeFloat("NumberValue");
+            this.StringValue = stream.DeserializeString("StringValue");
             this.Type = (SettingType)stream.DeserializeInt("Type");
+            this.SettingID = stream.DeserializeString("SettingID");
         }
         
         /// <summary>
@@ -193,7 +194,9 @@ namespace Draterex
             base.Write(stream);
             stream.SerializeBool("BoolValue", BoolValue);
             stream.SerializeFloat("NumberValue", NumberValue);
+            stream.SerializeString("StringValue", StringValue);
             stream.SerializeInt("Type", (int)Type);
+            stream.SerializeString("SettingID", SettingID);
         }
         
         /// <summary>

@@ -173,9 +173,8 @@ public class SettingsIteration : MonoBehaviour {
                 waypointIndex = 0;
             }
             nextWaypointIndex = waypointIndex + 1;
-            // Next index wraps to 0 at maxWaypointIndex itself, while the current index wraps only
-            // after passing it.
-            if (nextWaypointIndex >= maxWaypointIndex) {
+            // Next index wraps to 0 only after passing maxWaypointIndex, as the current index does.
+            if (nextWaypointIndex > maxWaypointIndex) {
                 nextWaypointIndex = 0;
             }
             prevCenter = center;
@@ -208,7 +207,7 @@ public class SettingsIteration : MonoBehaviour {
         rightDistance = right.position - carCenter.position;
 
         //Project the postion of the car onto the center waypoint matrix
-        centerDistance = Vector3.Project(carCenter.position, centerVector);
+        centerDistance = center.position + Vector3.Project(carCenter.position - center.position, centerVector);
 
         //Figure out the angle between the car and the next left/right waypoint and the projection distance of the 
         //center waypoints and the car
@@ -220,7 +219,7 @@ public class SettingsIteration : MonoBehaviour {
         // between them.
         if (carAngle1 < 90 && carAngle2 < 90) {//possible off track
 
-            prevCenterDistance = Vector3.Project(carCenter.position, prevCenterVector);
+            prevCenterDistance = prevCenter.position + Vector3.Project(carCenter.position - prevCenter.position, prevCenterVector);
 
             prevCarAngle1 = Vector3.Angle(left.position - carCenter.position, prevCenterDistance - carCenter.position);
             prevCarAngle2 = Vector3.Angle(right.position - carCenter.position, prevCenterDistance - carCenter.position);

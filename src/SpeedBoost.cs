@@ -56,6 +56,9 @@ public class SpeedBoost : MonoBehaviour {
 
 	}
     private void OnDisable() {
+        // A boost cut short here never reaches the restore at the end of its coroutine.
+        if (boostEnabled)
+            GetOriginals();
         boostEnabled = false;
         StopAllCoroutines();
     }

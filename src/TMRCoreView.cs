@@ -244,7 +244,7 @@ namespace Draterex
                     // consumables, and then get a difficulty bump.
                     if (TMRCore.Race.Type != RaceType.Tuner)
                     {
-                        tunerCarUpgrades.AddRange(upgradeCounters);
+                        tunerCarUpgrades.AddRange(carStats.Stats.Select(stat => stat.CurrentLevel));
 
                         switch ((int)TMRCore.Race.Difficulty)
                         {
@@ -275,6 +275,7 @@ namespace Draterex
             }
 
             playerSkills = playerCar.GetComponent<CarSkills>();
+            lastPos = playerCar.transform.position;
 
             if (iterationTesting)
             {
@@ -477,9 +478,9 @@ namespace Draterex
         {
             if (cars == null || !TMRCore.RaceStarted) return;
 
-            // Drains the meter by SkillMeterDrain per second and keeps it between 0 and 100,
-            // whatever SkillMeterMax is.
-            TMRCore.SkillMeter = Mathf.Clamp(TMRCore.SkillMeter - Time.fixedDeltaTime * TMRCore.SkillMeterDrain, 0, 100);
+            // Drains the meter by SkillMeterDrain per second and keeps it between 0 and
+            // SkillMeterMax.
+            TMRCore.SkillMeter = Mathf.Clamp(TMRCore.SkillMeter - Time.fixedDeltaTime * TMRCore.SkillMeterDrain, 0, TMRCore.SkillMeterMax);
 
             for (int i = 0; i < cars.Count; i++)
             {
@@ -511,8 +512,8 @@ namespace Draterex
                     racer.TimeAsString = string.Format("{0}:{1}", minutes.ToString("00"), seconds.ToString("00.00"));
 
                     currentPos = car.transform.position;
-                    // Sums the player's distance once per physics step; the first step measures
-                    // from the origin because lastPos starts at zero.
+                    // Sums the player's distance once per physics step, from where the car stood
+                    // on the grid.
                     driveDistance += Vector3.Distance(currentPos, lastPos);
                     lastPos = currentPos;
                 }

@@ -35,14 +35,14 @@ public class TransformLimiter : MonoBehaviour {
 				{
 						rotation.z = minZRot;
 						transform.rotation = Quaternion.AngleAxis(minZRot, Vector3.forward);
-						transform.rotation = Quaternion.AngleAxis(rotation.y, Vector3.up);
+						transform.rotation = Quaternion.Euler(rotation);
 				}
 		else if (transform.rotation.eulerAngles.z > maxZRot)
 				if(transform.rotation.eulerAngles.z < 180)
 				{
 						rotation.z = maxZRot;
 						transform.rotation = Quaternion.AngleAxis(maxZRot, Vector3.forward);
-						transform.rotation = Quaternion.AngleAxis(rotation.y, Vector3.up);
+						transform.rotation = Quaternion.Euler(rotation);
 				}
 
 		
@@ -51,14 +51,14 @@ public class TransformLimiter : MonoBehaviour {
 				{
 						rotation.x = minXRot;
 						transform.rotation = Quaternion.AngleAxis(minXRot, Vector3.right);
-						transform.rotation = Quaternion.AngleAxis(rotation.y, Vector3.up);
+						transform.rotation = Quaternion.Euler(rotation);
 				}
 		else if (transform.rotation.eulerAngles.x > maxXRot)
 				if (transform.rotation.eulerAngles.x < 180)
 				{
 						rotation.x = maxXRot;
 						transform.rotation = Quaternion.AngleAxis(maxXRot, Vector3.right);
-						transform.rotation = Quaternion.AngleAxis(rotation.y, Vector3.up);
+						transform.rotation = Quaternion.Euler(rotation);
 				}
 		
 	

@@ -51,6 +51,8 @@ namespace Draterex
         {
             // Always starts from 1, whatever the current alpha is. When the tween completes, the
             // object is deactivated.
+            // A fade-in still running would go on writing the alpha beside this one.
+            LeanTween.cancel(gameObject);
             LeanTween.value(gameObject, UpdateMaskAlpha, 1f, 0f, 0.5f).setOnComplete(FadeOutFinished);
         }
         

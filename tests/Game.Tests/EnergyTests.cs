@@ -154,6 +154,12 @@ namespace Game.Tests
             Assert.Empty(Manager(w).SelectedConsumables);
             // The HUD replaces the Consumables menu on the stack.
             Assert.Equal(new[] { "HUD" }, w.Resolve<MenuManagerViewModel>("MenuManager").MenuStack.Select(m => m.Identifier));
+
+            // The health consumable raises the skill meter's cap for the race, and the meter fills to it.
+            var core = w.Resolve<TMRCoreViewModel>("TMRCore");
+            w.Host.RunUntil(() => core.RaceStarted, 10f);
+            w.Do("wait 0.1");
+            Assert.Equal(new[] { 150f, 150f }, new[] { core.SkillMeter, core.SkillMeterMax });
         }
 
         [Fact]

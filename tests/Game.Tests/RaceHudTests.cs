@@ -106,12 +106,17 @@ namespace Game.Tests
             Do(w, "tap Race/HUD/Skills/OvertakeButton");
             Assert.True(effects.overtake.emission.enabled);
             Assert.True(Pace(w, player, 0.5f) > pace * 1.3f);
+            Assert.Equal(2f, player.GetOvertakeFactor());
 
-            // Reset at the countdown's end, then the three skills.
-            Assert.Equal(4, ES2.Load<int>("Stats.txt?tag=skill_used"));
+            // A boost that cuts the overtake short gives the car back its own overtake factor.
+            Do(w, "tap Race/HUD/Skills/BoostButton");
+            Assert.Equal(1f, player.GetOvertakeFactor());
+
+            // Reset at the countdown's end, then the four skills.
+            Assert.Equal(5, ES2.Load<int>("Stats.txt?tag=skill_used"));
             var core = Core(w);
-            Assert.Equal(new[] { 25f, 100f }, new[] { core.SkillMeter, core.SkillMeterMax });
-            Assert.Contains("Race/HUD/SkillMeter: 25 of 100", w.Screen("Race/HUD"));
+            Assert.Equal(new[] { 0f, 100f }, new[] { core.SkillMeter, core.SkillMeterMax });
+            Assert.Contains("Race/HUD/SkillMeter: 0 of 100", w.Screen("Race/HUD"));
         }
 
         [Fact]
@@ -174,8 +179,11 @@ namespace Game.Tests
             var aside = offTrack.position;
             offTrack.position = player.transform.position;
             Do(w, "wait 0.1");
+            // A rival comes in too before the player is put back.
+            offTrack.position = Car("Rival 1").transform.position;
+            Do(w, "wait 0.1");
             offTrack.position = aside;
-            Do(w, "wait 0.5");
+            Do(w, "wait 0.4");
             Assert.Equal(waypoint, player.GetCurrentWaypointS());
             Do(w, "wait 1");
             Assert.Equal(waypoint - 3, player.GetCurrentWaypointS());
@@ -223,13 +231,13 @@ namespace Game.Tests
             var river = Find<Renderer>("Race/Scenery/River");
             var before = river.material.mainTextureOffset;
             var sign = PlayerCommands.Find("Race/Scenery/Sign").transform;
-            sign.rotation = Quaternion.Euler(50f, 0f, 0f);
+            sign.rotation = Quaternion.Euler(50f, 20f, 45f);
 
             Do(w, "wait 1");
 
             Assert.True(river.material.mainTextureOffset.x > before.x + 0.4f);
-            var tilt = sign.eulerAngles.x;
-            Assert.True(tilt <= 30f || tilt >= 330f, "tilt " + tilt);
+            // Held at the limits, keeping its heading.
+            Assert.True(Vector3.Distance(new Vector3(30f, 20f, 30f), sign.eulerAngles) < 0.1f, "sign " + sign.eulerAngles);
             Assert.Equal(OpaqueSortMode.NoDistanceSort, Camera.main.opaqueSortMode);
             var lightmaps = Find<SetLightmapsManually>("Race/Scenery/Lightmaps");
             Assert.True(lightmaps.arrayEnabled && lightmaps.setEnabled);

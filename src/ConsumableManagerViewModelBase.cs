@@ -272,12 +272,13 @@ namespace Draterex
         }
 
         /// <summary>
-        /// Only the properties yielded here cause CanActivate to be recomputed. Changes to Budget,
+        /// Only the properties yielded here cause CanActivate to be recomputed. Changes to
         /// AdWatched or the lists trigger nothing unless they are added.
         /// </summary>
         public virtual IEnumerable<IObservableProperty> GetCanActivateDependents()
         {
             yield return ActivationCostProperty;
+            yield return BudgetProperty;
             yield break;
         }
 

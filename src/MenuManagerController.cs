@@ -64,10 +64,8 @@ namespace Draterex
                     break;
                 case MenuTransitionType.PopUp:
 
-                    // MenuFocus is dereferenced without a null check, so a PopUp transition needs
-                    // a focused menu. A pop-up over a pop-up replaces it rather than stacking a
-                    // second one.
-                    if (menuManager.MenuFocus.PopUp)
+                    // A pop-up over a pop-up replaces it rather than stacking a second one.
+                    if (menuManager.MenuFocus != null && menuManager.MenuFocus.PopUp)
                     {
                         menuManager.ExecuteTransitionSimul(menuTransition.TargetMenu);
                     } else
@@ -88,11 +86,10 @@ namespace Draterex
             if (_debug)
                 UnityEngine.Debug.Log("Closing menu");
 
-            // The top menu is read before any null or empty check, so the stack must hold at least
-            // one menu here.
+            // With an empty stack there is no top menu, and the default case below returns.
             int stackCount = menuManager.MenuStack.Count;
 
-           string focus = menuManager.MenuStack[stackCount - 1].Identifier;
+           string focus = stackCount > 0 ? menuManager.MenuStack[stackCount - 1].Identifier : null;
 
             switch (focus)
             {
@@ -494,9 +491,9 @@ namespace Draterex
                 menuManager.TransitionInProgress = false;
             } else
             {
-                // TransitionInProgress stays true until the awaited menu reaches MenuPrimed. The
-                // subscription is not limited to one event.
+                // TransitionInProgress stays true until the awaited menu reaches MenuPrimed, once.
                 lastMenu.StateProperty.Where(state => state is MenuPrimed)
+                    .Take(1)
                     .Subscribe(_ => menuManager.TransitionInProgress = false);
             }
 
@@ -516,8 +513,8 @@ namespace Draterex
             viewModel.BlockTransitions = false;
 
             // Read before DisableMenu empties the stack; it decides which menus reopen in the next
-            // scene. An empty stack throws here.
-            string focus = viewModel.MenuStack[viewModel.MenuStack.Count - 1].Identifier;
+            // scene. An empty stack gives no focus.
+            string focus = viewModel.MenuStack.Count > 0 ? viewModel.MenuStack[viewModel.MenuStack.Count - 1].Identifier : string.Empty;
 
 
             // Runs synchronously, so the TransitionInProgress check below sees whether an exit

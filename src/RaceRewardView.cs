@@ -141,8 +141,9 @@ namespace Draterex
 
         private void SetPosition()
         {
-            // Only places 1 to 4 have text and a trophy; any other place leaves the previous text
-            // and trophies as they are. Trophies are only ever switched on here, never off.
+            // Only places 1 to 4 have text and a trophy; the place shown before is cleared first.
+            PositionText.text = string.Empty;
+            foreach (var trophy in trophyGraphics) trophy.SetActive(false);
             switch(RaceReward.Position)
             {
                 case 1:

@@ -65,6 +65,9 @@ namespace Draterex
             base.Update();
             // LateUpdate also runs from Update, so markers move twice per frame.
             LateUpdate();
+            // A turned screen has another width.
+            if (currentOrientation != Screen.orientation)
+                CheckScreenValues();
             currentOrientation = Screen.orientation;
         }
 
@@ -72,7 +75,11 @@ namespace Draterex
         {
             //savePos = the Camera position in viewport space - { .5f, .5f }
             //this makes it a vector that is clamped between (-0.5f, -0.5f) and (0.5f, 0.5f)
-            var savePos = (Vector2)(referenceCamera.WorldToViewportPoint(worldPosition) - new Vector3(0.5f, 0.5f));
+            var viewportPoint = referenceCamera.WorldToViewportPoint(worldPosition);
+            var savePos = (Vector2)(viewportPoint - new Vector3(0.5f, 0.5f));
+            // Behind the camera the projection comes out mirrored, so it is turned back.
+            if (viewportPoint.z < 0)
+                savePos = -savePos;
 
             //next we shrink the savePos vector by the corresponding variable and the screen size.
             //this forces the savePos vector to stay between lower and higher values of 0.5f/screenWidth and 0.5f/screenHeight

@@ -78,6 +78,9 @@ namespace Draterex
                 }
             }
 
+            // The card of a tuner shown before goes back to the pool first.
+            if (_tunerCard != null)
+                PoolManager.Pools["Menu"].Despawn(_tunerCard);
             _tunerCard = PoolManager.Pools["Menu"].Spawn(TunerData.CardPrefab) as RectTransform;
             _tunerCard.SetParent(tunerCardContainer);
             _tunerCard.anchoredPosition = Vector2.zero;

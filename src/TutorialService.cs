@@ -125,17 +125,17 @@ namespace Draterex
         }
 
         /// <summary>
-        /// While canceling, nothing is saved and _tutorialInProgress stays true. Otherwise the
+        /// The tutorial is no longer in progress. While canceling, nothing is saved. Otherwise the
         /// tutorial is saved as finished, and triggers are rechecked so another unfinished tutorial
         /// for the same menu can start.
         /// </summary>
         void FinishTutorial() {
             if (debug) Debug.Log("Finish tutorial: ");
+            _tutorialInProgress = false;
             if (_canceling) {
                 return;
             }
             _tutorialProgress++;
-            _tutorialInProgress = false;
             ES2.Save<int>(_tutorialProgress, _fil + "tutorialProgress");
             ES2.Save<bool>(true, _fil + ("tutorial_finished_" + _currentTutorial.TutorialID));
             _finishedTutorials[_currentTutorial.TutorialID] = true;

@@ -229,6 +229,11 @@ namespace Game.Tests
             Assert.Equal(60, Gold(w).Count);
             Assert.Empty(Manager(w).ActiveConsumables);
             Assert.Equal(2, Manager(w).SelectedConsumables.Count);
+
+            // Gold earned meanwhile is enough for the same selection.
+            Gold(w).Count = 500;
+            w.Do("tap " + Menu + "StartButton");
+            Assert.Equal(2, Manager(w).ActiveConsumables.Count);
         }
 
         // Rules of refill timing

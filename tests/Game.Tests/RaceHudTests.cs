@@ -144,6 +144,13 @@ namespace Game.Tests
             var was = marker.anchoredPosition;
             Do(w, "wait 1");
             Assert.NotEqual(was, marker.anchoredPosition);
+
+            // A car behind the camera, on its right, is marked on the right.
+            var camera = Find<RacerIndicators>("Race/Markers").referenceCamera.transform;
+            core.Racers.Add(new RacerViewModel(uFrameKernel.EventAggregator) { Name = "Behind", CarPosition = camera.position + camera.rotation * new Vector3(20f, 0f, -30f) });
+            Do(w, "wait 0.1");
+            var behind = (RectTransform)PlayerCommands.Find("Race/Markers").GetComponentsInChildren<Text>().Single(m => m.text == "Behind").transform.parent;
+            Assert.True(behind.anchoredPosition.x > 0f, "marker at " + behind.anchoredPosition);
         }
 
         [Fact]

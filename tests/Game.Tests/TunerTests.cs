@@ -79,6 +79,11 @@ namespace Game.Tests
             var cards = PlayerCommands.Find(details + "tunerCardContainer").transform;
             Assert.Equal(new[] { "TunerCard" }, Enumerable.Range(0, cards.childCount).Select(i => cards.GetChild(i).name));
             Assert.Contains("OpenURL https://example.com/tuner1", Printed(() => w.Do("tap " + details + "LinkButton")));
+
+            // Another tuner shown on the open panel takes the place of the card shown before.
+            w.Do("call Menu/Tuner Info/Details TunerExtraDataView.SetTunerData tuner2");
+            Assert.Equal("Sam Reed", Text(details + "tunerNameLabel"));
+            Assert.Single(cards.Cast<Transform>(), card => card.gameObject.activeSelf);
         }
 
         [Fact]

@@ -81,7 +81,9 @@ namespace Host
                 SceneParts.Text(label.gameObject, "Rank", (i + 1).ToString());
                 SceneParts.Text(label.gameObject, "Name");
             }
-            board.AddComponent<UpdateRacers>().Identifier = "RacerList";
+            var standings = board.AddComponent<UpdateRacers>();
+            standings.Identifier = "RacerList";
+            standings.tweenType = LeanTweenType.easeInOutCubic;
         }
 
         /// <summary>The markers (after the main camera, which they follow), and the pool "UI" whose "RacerMarker" is a name text anchored at the centre.</summary>

@@ -5,8 +5,9 @@ namespace Host
 {
     /// <summary>
     /// The race list of the menu scene (Menu/Race Select/Races): a RaceManagerView with its card,
-    /// a RaceView whose texts RaceView fills and whose button selects the race. The card is kept
-    /// switched off; the view shows a copy of it per race, named after the race.
+    /// a RaceView whose texts RaceView fills (after the captions the card holds) and whose button
+    /// selects the race. The card stands under a switched-off holder, as a prefab out of the
+    /// scene; the view shows a copy of it per race, named after the race.
     /// </summary>
     public static class RaceSelectScreen
     {
@@ -19,9 +20,13 @@ namespace Host
             var view = list.AddComponent<RaceManagerView>();
             view.raceContainer = list.transform;
 
-            var card = SceneParts.Child(list, "RaceCard");
-            card.SetActive(false);
+            // Like a prefab asset: switched on, but out of the scene's play (under a switched-off holder).
+            var prefabs = SceneParts.Child(list, "Prefabs");
+            prefabs.SetActive(false);
+            var card = SceneParts.Child(prefabs, "RaceCard");
             var raceView = SceneParts.Fill(card.AddComponent<RaceView>());
+            raceView.competitorText.text = "Rivals:";
+            raceView.sceneNameText.text = "Track:";
             raceView.difficultyColors.Add(Color.green);
             raceView.difficultyColors.Add(Color.yellow);
             raceView.difficultyColors.Add(Color.red);

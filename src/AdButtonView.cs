@@ -176,6 +176,9 @@ namespace Draterex
         protected override void OnDestroy()
         {
             base.OnDestroy();
+            // Gone before injection, it has attached nothing.
+            if (AdService == null)
+                return;
             AdService.onAdsAvailability -= OnAdsAvailable;
             if (adFunction == AdFunction.Energy)
             {

@@ -75,8 +75,11 @@ public class ButtonSound : MonoBehaviour {
 		// If the down sound is still playing, the up sound waits for it to end instead of
 		// overlapping.
 		if(downResult.ActingVariation.IsPlaying) {
-			upQueued = true;
-			WaitForDownFinish();
+			// One wait for the down sound is enough.
+			if(!upQueued) {
+				upQueued = true;
+				WaitForDownFinish();
+			}
 		} else {
 			MasterAudio.PlaySound(buttonUpSound);
 			upQueued = false;

@@ -28,7 +28,7 @@ namespace Draterex
             // After the initial copy, Budget follows the player's gold.
             budget.CountProperty.Subscribe(delegate (int money) {
                         viewModel.Budget = money;
-                    });
+                    }).DisposeWith(viewModel);
             // Recalculates the cost whenever the ad flag is published, because a watched ad makes
             // one selection free.
             viewModel.AdWatchedProperty.Subscribe(delegate (bool _) {

@@ -50,7 +50,8 @@ namespace Draterex
             {
                 energyBar.maxValue = arg1;
             }
-            energyBar.value = arg1;
+            if (energyBar != null)
+                energyBar.value = arg1;
         }
 
         public override void EnergyMaxChanged(int arg1)

@@ -25,12 +25,17 @@ namespace Draterex
 
         public override void LookAtExecuted(LookAtCommand command)
         {
+            // The first turn steps from now, not from the level load.
+            if (!_turning)
+                _previousTurnUpdateTime = Time.timeSinceLevelLoad;
             _turning = true;
             _lookTarget = command.Argument;
         }
 
         public override void MoveCameraExecuted(MoveCameraCommand command)
         {
+            if (!_moving)
+                _previousMoveUpdateTime = Time.timeSinceLevelLoad;
             _moving = true;
             _moveTarget = command.Argument;
         }
@@ -80,8 +85,6 @@ namespace Draterex
 
         protected void TurnIncrement()
         {
-            // The previous time starts at 0, so the first step spans the whole time since the
-            // level loaded.
             var timeStep = Time.timeSinceLevelLoad - _previousTurnUpdateTime;
             if (timeStep == 0.0f)
             {

@@ -87,7 +87,7 @@ namespace Draterex
             {
                 ExecuteUnselectConsumable(ConsumableManager.SelectedConsumables[slot]);
             }
-            else
+            else if (ConsumableManager.SelectedConsumables.Count > 0)
             {
                 ExecuteUnselectConsumable(ConsumableManager.SelectedConsumables[ConsumableManager.SelectedConsumables.Count - 1]);
             }

@@ -59,7 +59,7 @@ namespace Draterex
             subMenu.SubMenu.StateProperty.Where((state) => { return state is MenuIdle; }).Subscribe((_) =>
             {
                 ExecuteAnimateReward();
-            });
+            }).DisposeWith(gameObject);
         }
 		
 

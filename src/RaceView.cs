@@ -52,7 +52,7 @@ namespace Draterex
         {
             if(competitorText != null)
             {
-                competitorText.text = arg1.ToString();
+                competitorText.text = competitorPrefix + arg1;
             }		
 		}
 		
@@ -68,7 +68,7 @@ namespace Draterex
         {
             if (sceneNameText != null)
             {
-                sceneNameText.text = arg1.ToString();
+                sceneNameText.text = scenePrefix + arg1;
             }		
 		}
 

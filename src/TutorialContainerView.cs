@@ -34,7 +34,7 @@ namespace Draterex
             Observable.Timer(TimeSpan.FromSeconds(1)).Subscribe(_ =>
             {
                 RetrieveTutorials();
-            });
+            }).DisposeWith(gameObject);
         }
 
         private void RetrieveTutorials()

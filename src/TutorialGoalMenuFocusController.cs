@@ -1,5 +1,6 @@
 using uFrame.IOC;
 using UniRx;
+using uFrame.MVVM;
 namespace Draterex {
     public class TutorialGoalMenuFocusController : TutorialGoalMenuFocusControllerBase {
         [Inject("MenuManager")]
@@ -21,7 +22,8 @@ namespace Draterex {
             // later.
             MenuManager.MenuFocusProperty.Where(focus => focus != null && focus.Identifier == menuFocus.Focus)
                 .Take(1)
-                .Subscribe(_ => menuFocus.ExecuteFinishPart());
+                .Subscribe(_ => menuFocus.ExecuteFinishPart())
+                .DisposeWith(viewModel);
         }
     }
 }

@@ -185,7 +185,7 @@ public class UpdateRacers : RacerListView {
 		_tweenCount ++;
 		tweenDict.Add(racer, _tweenCount);
 
-		LeanTween.move(racers[racer].GetComponent<RectTransform>(), Positions[position], animationTime).setEase(LeanTweenType.easeInOutCubic).setOnUpdateVector2(RacerTweenUpdate).setId( (uint) _tweenCount);
+		LeanTween.move(racers[racer].GetComponent<RectTransform>(), Positions[position], animationTime).setEase(tweenType).setOnUpdateVector2(RacerTweenUpdate).setId( (uint) _tweenCount);
 	}
 
 	private int _tweenCount;

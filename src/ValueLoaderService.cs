@@ -19,6 +19,7 @@ public class ValueLoaderService : MonoBehaviour {
 
 	public void Reset()
 	{
+		_fileText = new string[_files.Length];
 		LoadFiles();
 	}
 

@@ -39,8 +39,8 @@ namespace Game.Tests
 
             const string card = Races + "Desert Run/";
             Assert.Equal("Desert Run", Text(card + "nameText"));
-            Assert.Equal("3", Text(card + "competitorText"));
-            Assert.Equal("Desert", Text(card + "sceneNameText"));
+            Assert.Equal("Rivals: 3", Text(card + "competitorText"));
+            Assert.Equal("Track: Desert", Text(card + "sceneNameText"));
             Assert.Equal("Medium", Text(card + "difficultyText"));
             Assert.Equal(Color.yellow, PlayerCommands.Find(card + "difficultyText").GetComponent<Text>().color);
             Assert.Equal(new[] { "600", "300", "150" }, new[] { "firstPrize", "secondPrize", "thirdPrize" }.Select(p => Text(card + p)));

@@ -25,7 +25,8 @@ namespace Draterex
         {
             base.RacesOnAdd(arg1);
 
-            // The copy is bound before it is switched on, so it starts with this race's model.
+            // The copy is bound, then switched on in case the prefab is off, so it starts with
+            // this race's model.
             var card = Instantiate(racePrefab);
             card.name = arg1.Name;
             card.transform.SetParent(raceContainer);

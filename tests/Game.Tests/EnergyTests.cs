@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Energy, rewarded ads, the gas tank, consumables and the pre-race selection (issue 6).</summary>
+    /// <summary>Energy, rewarded ads, the gas tank, consumables and the pre-race selection.</summary>
     public class EnergyTests
     {
         const string Counter = "Menu/Garage/EnergyCounter/energyCounter";

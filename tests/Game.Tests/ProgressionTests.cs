@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Game session, gold, progression, car upgrades and stats (issue 4).</summary>
+    /// <summary>Game session, gold, progression, car upgrades and stats.</summary>
     public class ProgressionTests
     {
         private class RecordingCoreView : GameCoreView

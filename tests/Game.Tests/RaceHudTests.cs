@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The race HUD and the race scene's objects: throttle, skills, skill meter, standings, markers, lap times, respawn, cameras and scene effects (issue 9).</summary>
+    /// <summary>The race HUD and the race scene's objects: throttle, skills, skill meter, standings, markers, lap times, respawn, cameras and scene effects.</summary>
     public class RaceHudTests
     {
         /// <summary>The race scene of "Desert Run", in its pre-race menu.</summary>

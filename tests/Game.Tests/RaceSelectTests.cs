@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Race selection and the race core: the race list, entering a race, track records and link rewards (issue 7).</summary>
+    /// <summary>Race selection and the race core: the race list, entering a race, track records and link rewards.</summary>
     public class RaceSelectTests
     {
         const string Races = "Menu/Race Select/Races/";

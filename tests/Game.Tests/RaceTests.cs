@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The race from start to finish: cars, countdown, positions, pause, restart, results and rewards (issue 8).</summary>
+    /// <summary>The race from start to finish: cars, countdown, positions, pause, restart, results and rewards.</summary>
     public class RaceTests
     {
         /// <summary>A game past the menu tutorial, in the pre-race menu of the race (the tuner race from the garage).</summary>

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Tuners, track records, rewarded links and the UI loader (issue 11).</summary>
+    /// <summary>Tuners, track records, rewarded links and the UI loader.</summary>
     public class TunerTests
     {
         const string Tuners = "Menu/Garage/Tuners/";

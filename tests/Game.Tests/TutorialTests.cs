@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>Tutorials: started by menu focus, sections and parts, mask, saved progress and
-    /// reset (issue 10).</summary>
+    /// reset.</summary>
     public class TutorialTests
     {
         const string Tutorial = "Menu/MenuTutorial/";

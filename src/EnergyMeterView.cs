@@ -58,7 +58,7 @@ namespace Draterex
         {
             if (energyBar != null)
             {
-                energyBar.maxValue = (float)arg1;
+                energyBar.maxValue = arg1;
        
             }
         }

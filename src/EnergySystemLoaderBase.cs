@@ -22,7 +22,7 @@ namespace Draterex {
 				// Created lazily under the identifier "EnergyMeter". The setter ignores injected
 				// values, so this instance is kept.
 				if ((this._EnergyMeter == null)) {
-					this._EnergyMeter = ((EnergyMeterViewModel)(this.CreateViewModel<EnergyMeterViewModel>("EnergyMeter")));
+					this._EnergyMeter = this.CreateViewModel<EnergyMeterViewModel>("EnergyMeter");
 				}
 				return this._EnergyMeter;
 			}

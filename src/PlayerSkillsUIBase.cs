@@ -149,57 +149,56 @@ namespace Draterex {
         }
         
         /// <summary>
-        /// Each parameterless Execute casts the command member to Signal&lt;T&gt;, which throws
-        /// InvalidCastException if it holds another implementation. It then sends a new command
-        /// whose Sender is this view's TMRCoreViewModel.
+        /// Each parameterless Execute sends a new command whose Sender is this view's
+        /// TMRCoreViewModel.
         /// </summary>
         public virtual void ExecuteFinishTheRace() {
-            ((Signal<FinishTheRaceCommand>)(this.TMRCore.FinishTheRace)).OnNext(new FinishTheRaceCommand() {
+            this.TMRCore.FinishTheRace.OnNext(new FinishTheRaceCommand() {
                     Sender = this.TMRCore});
         }
         
         public virtual void ExecuteStartTheRace() {
-            ((Signal<StartTheRaceCommand>)(this.TMRCore.StartTheRace)).OnNext(new StartTheRaceCommand() {
+            this.TMRCore.StartTheRace.OnNext(new StartTheRaceCommand() {
                     Sender = this.TMRCore});
         }
         
         public virtual void ExecuteOpenPreRace() {
-            ((Signal<OpenPreRaceCommand>)(this.TMRCore.OpenPreRace)).OnNext(new OpenPreRaceCommand() {
+            this.TMRCore.OpenPreRace.OnNext(new OpenPreRaceCommand() {
                     Sender = this.TMRCore});
         }
         
         public virtual void ExecuteQuitRace() {
-            ((Signal<QuitRaceCommand>)(this.TMRCore.QuitRace)).OnNext(new QuitRaceCommand() {
+            this.TMRCore.QuitRace.OnNext(new QuitRaceCommand() {
                     Sender = this.TMRCore});
         }
         
         public virtual void ExecuteStartGame() {
-            ((Signal<StartGameCommand>)(this.TMRCore.StartGame)).OnNext(new StartGameCommand() {
+            this.TMRCore.StartGame.OnNext(new StartGameCommand() {
                     Sender = this.TMRCore});
         }
         
         public virtual void ExecutePauseGame() {
-            ((Signal<PauseGameCommand>)(this.TMRCore.PauseGame)).OnNext(new PauseGameCommand() {
+            this.TMRCore.PauseGame.OnNext(new PauseGameCommand() {
                     Sender = this.TMRCore});
         }
         
         public virtual void ExecuteUnpauseGame() {
-            ((Signal<UnpauseGameCommand>)(this.TMRCore.UnpauseGame)).OnNext(new UnpauseGameCommand() {
+            this.TMRCore.UnpauseGame.OnNext(new UnpauseGameCommand() {
                     Sender = this.TMRCore});
         }
         
         public virtual void ExecuteFinishGame() {
-            ((Signal<FinishGameCommand>)(this.TMRCore.FinishGame)).OnNext(new FinishGameCommand() {
+            this.TMRCore.FinishGame.OnNext(new FinishGameCommand() {
                     Sender = this.TMRCore});
         }
         
         public virtual void ExecuteReloadGame() {
-            ((Signal<ReloadGameCommand>)(this.TMRCore.ReloadGame)).OnNext(new ReloadGameCommand() {
+            this.TMRCore.ReloadGame.OnNext(new ReloadGameCommand() {
                     Sender = this.TMRCore});
         }
         
         public virtual void ExecuteSetupGame() {
-            ((Signal<SetupGameCommand>)(this.TMRCore.SetupGame)).OnNext(new SetupGameCommand() {
+            this.TMRCore.SetupGame.OnNext(new SetupGameCommand() {
                     Sender = this.TMRCore});
         }
         
@@ -272,7 +271,7 @@ namespace Draterex {
         /// whatever Argument the caller already set.
         /// </summary>
         public virtual void ExecuteTrySkill(SkillType arg) {
-            ((Signal<TrySkillCommand>)(this.TMRCore.TrySkill)).OnNext(new TrySkillCommand() {
+            this.TMRCore.TrySkill.OnNext(new TrySkillCommand() {
                     Sender = this.TMRCore, 
                     Argument = arg});
         }

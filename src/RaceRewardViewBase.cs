@@ -161,12 +161,10 @@ namespace Draterex {
         }
         
         /// <summary>
-        /// The cast to Signal&lt;AnimateRewardCommand&gt; throws InvalidCastException if
-        /// AnimateReward holds another signal implementation. Each call sends a fresh command with
-        /// the view model as Sender.
+        /// Each call sends a fresh command with the view model as Sender.
         /// </summary>
         public virtual void ExecuteAnimateReward() {
-            ((Signal<AnimateRewardCommand>)(this.RaceReward.AnimateReward)).OnNext(new AnimateRewardCommand() {
+            this.RaceReward.AnimateReward.OnNext(new AnimateRewardCommand() {
                     Sender = this.RaceReward});
         }
         

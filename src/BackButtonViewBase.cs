@@ -65,10 +65,9 @@ namespace Draterex
 		/// prepared command.
 		/// </summary>
 		public virtual void ExecuteActivateSceneTransition() {
-			uFrame.MVVM.Signal<ActivateSceneTransitionCommand> _var = this.BackButton.ActivateSceneTransition;
-			ActivateSceneTransitionCommand _varItem = new ActivateSceneTransitionCommand();
-			_varItem.Sender = this.BackButton;
-			_var.OnNext(_varItem);
+			ActivateSceneTransitionCommand command = new ActivateSceneTransitionCommand();
+			command.Sender = this.BackButton;
+			this.BackButton.ActivateSceneTransition.OnNext(command);
 		}
 		
 		/// <summary>

@@ -401,10 +401,10 @@ namespace Draterex
         }
         
         public virtual void ExecuteRequestAd() {
-            RequestAdCommand tempVar = new RequestAdCommand();
+            RequestAdCommand command = new RequestAdCommand();
             // Sender must point at this view's view model so the controller's cast succeeds.
-            tempVar.Sender = this.AdButton;
-            this.AdButton.RequestAd.OnNext(tempVar);
+            command.Sender = this.AdButton;
+            this.AdButton.RequestAd.OnNext(command);
         }
         
         /// <summary>

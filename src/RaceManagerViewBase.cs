@@ -50,10 +50,9 @@ namespace Draterex
 		/// command onto GetAvailableRaces.
 		/// </summary>
 		public virtual void ExecuteGetAvailableRaces() {
-			uFrame.MVVM.Signal<GetAvailableRacesCommand> _var = this.RaceManager.GetAvailableRaces;
-			GetAvailableRacesCommand _varItem = new GetAvailableRacesCommand();
-			_varItem.Sender = this.RaceManager;
-			_var.OnNext(_varItem);
+			GetAvailableRacesCommand command = new GetAvailableRacesCommand();
+			command.Sender = this.RaceManager;
+			this.RaceManager.GetAvailableRaces.OnNext(command);
 		}
 		
 		/// <summary>

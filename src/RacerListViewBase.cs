@@ -85,31 +85,27 @@ namespace Draterex
 		/// state is shared between calls.
 		/// </summary>
 		public virtual void ExecuteRacerListStart() {
-			uFrame.MVVM.Signal<RacerListStartCommand> _var = this.RacerList.RacerListStart;
-			RacerListStartCommand _varItem = new RacerListStartCommand();
-			_varItem.Sender = this.RacerList;
-			_var.OnNext(_varItem);
+			RacerListStartCommand command = new RacerListStartCommand();
+			command.Sender = this.RacerList;
+			this.RacerList.RacerListStart.OnNext(command);
 		}
 		
 		public virtual void ExecuteRacerListCleanup() {
-			uFrame.MVVM.Signal<RacerListCleanupCommand> _var = this.RacerList.RacerListCleanup;
-			RacerListCleanupCommand _varItem = new RacerListCleanupCommand();
-			_varItem.Sender = this.RacerList;
-			_var.OnNext(_varItem);
+			RacerListCleanupCommand command = new RacerListCleanupCommand();
+			command.Sender = this.RacerList;
+			this.RacerList.RacerListCleanup.OnNext(command);
 		}
 		
 		public virtual void ExecuteRacerListReset() {
-			uFrame.MVVM.Signal<RacerListResetCommand> _var = this.RacerList.RacerListReset;
-			RacerListResetCommand _varItem = new RacerListResetCommand();
-			_varItem.Sender = this.RacerList;
-			_var.OnNext(_varItem);
+			RacerListResetCommand command = new RacerListResetCommand();
+			command.Sender = this.RacerList;
+			this.RacerList.RacerListReset.OnNext(command);
 		}
 		
 		public virtual void ExecuteRacerListStop() {
-			uFrame.MVVM.Signal<RacerListStopCommand> _var = this.RacerList.RacerListStop;
-			RacerListStopCommand _varItem = new RacerListStopCommand();
-			_varItem.Sender = this.RacerList;
-			_var.OnNext(_varItem);
+			RacerListStopCommand command = new RacerListStopCommand();
+			command.Sender = this.RacerList;
+			this.RacerList.RacerListStop.OnNext(command);
 		}
 		
 		/// <summary>

@@ -121,73 +121,63 @@ namespace Draterex
 		}
 		
 		public virtual void ExecuteFinishTheRace() {
-			uFrame.MVVM.Signal<FinishTheRaceCommand> _var = this.TMRCore.FinishTheRace;
-			FinishTheRaceCommand _varItem = new FinishTheRaceCommand();
-			_varItem.Sender = this.TMRCore;
-			_var.OnNext(_varItem);
+			FinishTheRaceCommand command = new FinishTheRaceCommand();
+			command.Sender = this.TMRCore;
+			this.TMRCore.FinishTheRace.OnNext(command);
 		}
 		
 		public virtual void ExecuteStartTheRace() {
-			uFrame.MVVM.Signal<StartTheRaceCommand> _var = this.TMRCore.StartTheRace;
-			StartTheRaceCommand _varItem = new StartTheRaceCommand();
-			_varItem.Sender = this.TMRCore;
-			_var.OnNext(_varItem);
+			StartTheRaceCommand command = new StartTheRaceCommand();
+			command.Sender = this.TMRCore;
+			this.TMRCore.StartTheRace.OnNext(command);
 		}
 		
 		public virtual void ExecuteOpenPreRace() {
-			uFrame.MVVM.Signal<OpenPreRaceCommand> _var = this.TMRCore.OpenPreRace;
-			OpenPreRaceCommand _varItem = new OpenPreRaceCommand();
-			_varItem.Sender = this.TMRCore;
-			_var.OnNext(_varItem);
+			OpenPreRaceCommand command = new OpenPreRaceCommand();
+			command.Sender = this.TMRCore;
+			this.TMRCore.OpenPreRace.OnNext(command);
 		}
 		
 		public virtual void ExecuteQuitRace() {
-			uFrame.MVVM.Signal<QuitRaceCommand> _var = this.TMRCore.QuitRace;
-			QuitRaceCommand _varItem = new QuitRaceCommand();
-			_varItem.Sender = this.TMRCore;
-			_var.OnNext(_varItem);
+			QuitRaceCommand command = new QuitRaceCommand();
+			command.Sender = this.TMRCore;
+			this.TMRCore.QuitRace.OnNext(command);
 		}
 		
 		public virtual void ExecuteStartGame() {
-			uFrame.MVVM.Signal<StartGameCommand> _var = this.TMRCore.StartGame;
-			StartGameCommand _varItem = new StartGameCommand();
-			_varItem.Sender = this.TMRCore;
-			_var.OnNext(_varItem);
+			StartGameCommand command = new StartGameCommand();
+			command.Sender = this.TMRCore;
+			this.TMRCore.StartGame.OnNext(command);
 		}
 		
 		public virtual void ExecutePauseGame() {
-			uFrame.MVVM.Signal<PauseGameCommand> _var = this.TMRCore.PauseGame;
-			PauseGameCommand _varItem = new PauseGameCommand();
-			_varItem.Sender = this.TMRCore;
-			_var.OnNext(_varItem);
+			PauseGameCommand command = new PauseGameCommand();
+			command.Sender = this.TMRCore;
+			this.TMRCore.PauseGame.OnNext(command);
 		}
 		
 		public virtual void ExecuteUnpauseGame() {
-			uFrame.MVVM.Signal<UnpauseGameCommand> _var = this.TMRCore.UnpauseGame;
-			UnpauseGameCommand _varItem = new UnpauseGameCommand();
-			_varItem.Sender = this.TMRCore;
-			_var.OnNext(_varItem);
+			UnpauseGameCommand command = new UnpauseGameCommand();
+			command.Sender = this.TMRCore;
+			this.TMRCore.UnpauseGame.OnNext(command);
 		}
 		
 		public virtual void ExecuteFinishGame() {
-			uFrame.MVVM.Signal<FinishGameCommand> _var = this.TMRCore.FinishGame;
-			FinishGameCommand _varItem = new FinishGameCommand();
-			_varItem.Sender = this.TMRCore;
-			_var.OnNext(_varItem);
+			FinishGameCommand command = new FinishGameCommand();
+			command.Sender = this.TMRCore;
+			this.TMRCore.FinishGame.OnNext(command);
 		}
 		
 		public virtual void ExecuteReloadGame() {
-			uFrame.MVVM.Signal<ReloadGameCommand> _var = this.TMRCore.ReloadGame;
-			ReloadGameCommand _varItem = new ReloadGameCommand();
-			_varItem.Sender = this.TMRCore;
-			_var.OnNext(_varItem);
+			ReloadGameCommand command = new ReloadGameCommand();
+			command.Sender = this.TMRCore;
+			this.TMRCore.ReloadGame.OnNext(command);
 		}
 		
 		public virtual void ExecuteSetupGame() {
-			uFrame.MVVM.Signal<SetupGameCommand> _var = this.TMRCore.SetupGame;
-			SetupGameCommand _varItem = new SetupGameCommand();
-			_varItem.Sender = this.TMRCore;
-			_var.OnNext(_varItem);
+			SetupGameCommand command = new SetupGameCommand();
+			command.Sender = this.TMRCore;
+			this.TMRCore.SetupGame.OnNext(command);
 		}
 		
 		/// <summary>
@@ -257,11 +247,10 @@ namespace Draterex
 		/// Wraps the given skill type in a new TrySkill command as its Argument.
 		/// </summary>
 		public virtual void ExecuteTrySkill(SkillType arg) {
-			uFrame.MVVM.Signal<TrySkillCommand> _var = this.TMRCore.TrySkill;
-			TrySkillCommand _varItem = new TrySkillCommand();
-			_varItem.Sender = this.TMRCore;
-			_varItem.Argument = arg;
-			_var.OnNext(_varItem);
+			TrySkillCommand command = new TrySkillCommand();
+			command.Sender = this.TMRCore;
+			command.Argument = arg;
+			this.TMRCore.TrySkill.OnNext(command);
 		}
 	}
 }

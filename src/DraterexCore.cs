@@ -890,13 +890,11 @@ namespace Draterex
         }
         
         public StoreItemViewModel GetStoreItem() {
-            StoreItemViewModel storeItem = this.CreateStoreItem();
-            return storeItem;
+            return this.CreateStoreItem();
         }
         
         private StoreItemViewModel CreateStoreItem() {
-            StoreItemViewModel viewModel = this.CreateViewModel<StoreItemViewModel>(null);
-            return viewModel;
+            return this.CreateViewModel<StoreItemViewModel>(null);
         }
     }
     

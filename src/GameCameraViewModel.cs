@@ -229,16 +229,11 @@ namespace Draterex {
 		protected override void FillProperties(List<ViewModelPropertyInfo> list) {
 			base.FillProperties(list);
 			// One entry is added per property, in declaration order.
-			var field0 = new ViewModelPropertyInfo(this._PositionProperty, false, false, false, false);
-			list.Add(field0);
-			var field1 = new ViewModelPropertyInfo(this._OrientationProperty, false, false, false, false);
-			list.Add(field1);
-			var field2 = new ViewModelPropertyInfo(this._LookAtOffsetProperty, false, false, false, false);
-			list.Add(field2);
-			var field3 = new ViewModelPropertyInfo(this._MaxTurnSpeedProperty, false, false, false, false);
-			list.Add(field3);
-			var field4 = new ViewModelPropertyInfo(this._MaxMoveSpeedProperty, false, false, false, false);
-			list.Add(field4);
+			list.Add(new ViewModelPropertyInfo(this._PositionProperty, false, false, false, false));
+			list.Add(new ViewModelPropertyInfo(this._OrientationProperty, false, false, false, false));
+			list.Add(new ViewModelPropertyInfo(this._LookAtOffsetProperty, false, false, false, false));
+			list.Add(new ViewModelPropertyInfo(this._MaxTurnSpeedProperty, false, false, false, false));
+			list.Add(new ViewModelPropertyInfo(this._MaxMoveSpeedProperty, false, false, false, false));
 		}
 	}
 	

@@ -78,8 +78,7 @@ namespace Draterex {
 
             var actor = GetProgressive(actorName);
             // Returns null when the actor has no stat with this name.
-            var stat = actor.Stats.FirstOrDefault(actorStat => actorStat.Identifier == statName);
-            return stat;
+            return actor.Stats.FirstOrDefault(actorStat => actorStat.Identifier == statName);
         }
 
         private ProgressiveActorViewModel CreateProgressive(string actorName) {

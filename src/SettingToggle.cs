@@ -25,9 +25,7 @@ public class SettingToggle : SettingToggleBase {
 	{
 		base.KernelLoaded ();
 
-		var settingModel = SettingsService.GetSetting(settingID, false);
-
-		ViewModelObject = settingModel;
+		ViewModelObject = SettingsService.GetSetting(settingID, false);
 	}
 
 	/// <summary>

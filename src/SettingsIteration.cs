@@ -389,8 +389,7 @@ public class SettingsIteration : MonoBehaviour {
         if (statsList.Contains(TestStats.AeroZ)) {
 
             iterationIndex = GetIterationIndex(TestStats.AeroZ);
-            Vector3 temp = new Vector3(0, 0, AddNumber(iterationIndex, statsList.IndexOf(TestStats.AeroZ)));
-            aero.SetCoefficients(temp);
+            aero.SetCoefficients(new Vector3(0, 0, AddNumber(iterationIndex, statsList.IndexOf(TestStats.AeroZ))));
         }
 
 
@@ -485,13 +484,11 @@ public class SettingsIteration : MonoBehaviour {
 
         // Linear step from start to end, e.g. start 1, end 2, 5 steps gives 1, 1.25, 1.5, ...; the
         // clamp keeps a single step from dividing by zero and returns start.
-        float temp = startValueList[k] + ((endValueList[k] - startValueList[k]) / (Mathf.Clamp(maxIndexList[k] - 1, 1, 100000))) * iteration;
-        return temp;
+        return startValueList[k] + ((endValueList[k] - startValueList[k]) / (Mathf.Clamp(maxIndexList[k] - 1, 1, 100000))) * iteration;
     }
 
     public float MultiplyNumber(int iteration, float addition, float start) {
-        float temp = start + Mathf.Pow(addition, iteration);
-        return temp;
+        return start + Mathf.Pow(addition, iteration);
     }
 
 

@@ -54,8 +54,7 @@ namespace Draterex
             if (setting == null)
                 return null;
 
-            setting = RefreshSetting(setting);
-            return setting;
+            return RefreshSetting(setting);
         }
 
         /// <summary>

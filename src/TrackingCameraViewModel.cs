@@ -132,10 +132,8 @@ namespace Draterex {
 			base.FillProperties(list);
 			// TrackingTarget is the only property here passed true as the first flag;
 			// PositionOffset uses the same all-false flags as the base properties.
-			var field0 = new ViewModelPropertyInfo(this._TrackingTargetProperty, true, false, false, false);
-			list.Add(field0);
-			var field1 = new ViewModelPropertyInfo(this._PositionOffsetProperty, false, false, false, false);
-			list.Add(field1);
+			list.Add(new ViewModelPropertyInfo(this._TrackingTargetProperty, true, false, false, false));
+			list.Add(new ViewModelPropertyInfo(this._PositionOffsetProperty, false, false, false, false));
 		}
 	}
 	

@@ -21,25 +21,25 @@ public class ButtonSound : MonoBehaviour {
 			return;
 		
 		EventTrigger trigger = GetComponent<EventTrigger>();
-		EventTrigger.Entry entry = new EventTrigger.Entry();
-		entry.eventID = EventTriggerType.PointerDown;
-		entry.callback.AddListener((eventData) => { ButtonDown(); });
-		trigger.triggers.Add(entry);
+		EventTrigger.Entry downEntry = new EventTrigger.Entry();
+		downEntry.eventID = EventTriggerType.PointerDown;
+		downEntry.callback.AddListener((eventData) => { ButtonDown(); });
+		trigger.triggers.Add(downEntry);
 
-		EventTrigger.Entry entry1 = new EventTrigger.Entry();
-		entry1.eventID = EventTriggerType.PointerUp;
-		entry1.callback.AddListener((eventData) => { ButtonUp(); });
-		trigger.triggers.Add(entry1);
+		EventTrigger.Entry upEntry = new EventTrigger.Entry();
+		upEntry.eventID = EventTriggerType.PointerUp;
+		upEntry.callback.AddListener((eventData) => { ButtonUp(); });
+		trigger.triggers.Add(upEntry);
 
-		EventTrigger.Entry entry2 = new EventTrigger.Entry();
-		entry2.eventID = EventTriggerType.PointerEnter;
-		entry2.callback.AddListener((eventData) => { ButtonEnter(); });
-		trigger.triggers.Add(entry2);
+		EventTrigger.Entry enterEntry = new EventTrigger.Entry();
+		enterEntry.eventID = EventTriggerType.PointerEnter;
+		enterEntry.callback.AddListener((eventData) => { ButtonEnter(); });
+		trigger.triggers.Add(enterEntry);
 
-		EventTrigger.Entry entry3 = new EventTrigger.Entry();
-		entry3.eventID = EventTriggerType.PointerExit;
-		entry3.callback.AddListener((eventData) => { ButtonExit(); });
-		trigger.triggers.Add(entry3);
+		EventTrigger.Entry exitEntry = new EventTrigger.Entry();
+		exitEntry.eventID = EventTriggerType.PointerExit;
+		exitEntry.callback.AddListener((eventData) => { ButtonExit(); });
+		trigger.triggers.Add(exitEntry);
 
 	}
 
@@ -86,7 +86,7 @@ public class ButtonSound : MonoBehaviour {
 		}
 	}
 
-	void DownFnished() {
+	void DownFinished() {
 	}
 
 	[ContextMenu("ButtonDown")]

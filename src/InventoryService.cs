@@ -12,7 +12,7 @@ namespace Draterex {
     /// Easy Save as soon as it changes.
     /// </summary>
     public class InventoryService : SystemServiceMonoBehavior {
-        private const string _fil = "Inventory";
+        private const string _fileName = "Inventory";
 
         private List<InventoryResourceViewModel> _resources = new List<InventoryResourceViewModel>();
 
@@ -26,7 +26,7 @@ namespace Draterex {
             if (resource != null)
                 return resource;
 
-            string path = _fil + "?tag=" + id;
+            string path = _fileName + "?tag=" + id;
             resource = this.CreateViewModel<InventoryResourceViewModel>(null);
             resource.Identifier = id;
             if (ES2.Exists(path))

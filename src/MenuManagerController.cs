@@ -187,7 +187,7 @@ namespace Draterex
                 {
                     // Every identifier in the stack must match a menu in Menus; otherwise menu is
                     // null and the debug log or SkipAnimation throws.
-                    SubMenuViewModel menu = MenuManager.Menus.FirstOrDefault(menu2 => menu2.Identifier == arg.MenuStack[i]);
+                    SubMenuViewModel menu = MenuManager.Menus.FirstOrDefault(stackedMenu => stackedMenu.Identifier == arg.MenuStack[i]);
 
                     if (_debug)
                         UnityEngine.Debug.Log("Menu +" + i + ": " + menu.Identifier);

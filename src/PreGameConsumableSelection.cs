@@ -60,9 +60,9 @@ namespace Draterex
 
             // Inside the slot only the child whose name equals the consumable's Identifier stays
             // active.
-            foreach (Transform children in slot.transform)
+            foreach (Transform child in slot.transform)
             {
-                children.gameObject.SetActive(children.name == arg1.Identifier);
+                child.gameObject.SetActive(child.name == arg1.Identifier);
             }
         }
 

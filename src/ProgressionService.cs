@@ -10,7 +10,7 @@ namespace Draterex {
     /// Keeps track of actor stat progression and stores it with Easy Save
     /// </summary>
     public class ProgressionService : ProgressionServiceBase {
-        private const string _fil = "Progress";
+        private const string _fileName = "Progress";
 
         public bool setup;
 
@@ -30,18 +30,18 @@ namespace Draterex {
             // Without a version tag, the whole "Progress" file is deleted and the tag is written,
             // so saves from before versioning are thrown away.
             if (!ES2.Exists("Progress?tag=version")) {
-                ES2.Delete(_fil);
+                ES2.Delete(_fileName);
                 ES2.Save<string>("1.0", "Progress?tag=version");
                 return;
             }
 
-            if (!ES2.Exists(_fil))
+            if (!ES2.Exists(_fileName))
                 return;
 
             if (debug)
                 Debug.Log("Progress exists");
 
-            ES2Data saved = ES2.LoadAll(_fil);
+            ES2Data saved = ES2.LoadAll(_fileName);
             // One tag per actor plus the version tag. Each actor is loaded through GetProgressive.
             foreach (string tag in saved.GetTags()) {
                 if (tag == "version")

@@ -13,7 +13,7 @@ namespace Draterex {
     /// progress, which it stores with Easy Save.
     /// </summary>
     public class RaceManagerService : SystemServiceMonoBehavior {
-        private const string _fil = "Races";
+        private const string _fileName = "Races";
 
         [uFrame.IOC.Inject]
         public ValueLoaderService ValueLoaderService;
@@ -32,10 +32,10 @@ namespace Draterex {
         /// </summary>
         public int CurrentTunerProgress {
             get {
-                return ES2.Exists(_fil + "?tag=tuner_progress") ? ES2.Load<int>(_fil + "?tag=tuner_progress") : 0;
+                return ES2.Exists(_fileName + "?tag=tuner_progress") ? ES2.Load<int>(_fileName + "?tag=tuner_progress") : 0;
             }
             set {
-                ES2.Save<int>(value, _fil + "?tag=tuner_progress");
+                ES2.Save<int>(value, _fileName + "?tag=tuner_progress");
             }
         }
 

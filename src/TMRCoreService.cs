@@ -10,7 +10,7 @@ namespace Draterex {
     /// race, and with Easy Save the track records (per race name) and the link rewards (per tag).
     /// </summary>
     public class TMRCoreService : SystemServiceMonoBehavior {
-        private const string _fil = "TMRCore";
+        private const string _fileName = "TMRCore";
 
         [uFrame.IOC.Inject]
         public ValueLoaderService ValueLoaderService;
@@ -52,14 +52,14 @@ namespace Draterex {
             if (record > 0 && record <= time)
                 return;
 
-            ES2.Save<float>(time, _fil + "?tag=record_" + track);
+            ES2.Save<float>(time, _fileName + "?tag=record_" + track);
         }
 
         /// <summary>
         /// 0 when the race has no record yet.
         /// </summary>
         public float GetTrackRecord(string track) {
-            string path = _fil + "?tag=record_" + track;
+            string path = _fileName + "?tag=record_" + track;
             if (!ES2.Exists(path))
                 return 0f;
 
@@ -67,7 +67,7 @@ namespace Draterex {
         }
 
         public bool LinkRewarded(string tag) {
-            return ES2.Exists(_fil + "?tag=link_" + tag);
+            return ES2.Exists(_fileName + "?tag=link_" + tag);
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace Draterex {
 
             var gold = InventoryService.GetResource("Player", "Gold");
             gold.Count += ValueLoaderService.GetObject("LinkReward").AsInt;
-            ES2.Save<bool>(true, _fil + "?tag=link_" + tag);
+            ES2.Save<bool>(true, _fileName + "?tag=link_" + tag);
         }
     }
 }

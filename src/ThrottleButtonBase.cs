@@ -73,17 +73,17 @@ namespace Draterex {
             base.InitializeViewModel(model);
             // If the supplied model is not a RacerViewModel the cast gives null and the next line
             // throws.
-            var ViewModel = model as RacerViewModel;
-            ViewModel.Name = this._Name;
-            ViewModel.Position = this._Position;
-            ViewModel.Time = this._Time;
-            ViewModel.TimeAsString = this._TimeAsString;
-            ViewModel.RaceProgress = this._RaceProgress;
-            ViewModel.IsPlayer = this._IsPlayer;
-            ViewModel.IsActive = this._IsActive;
-            ViewModel.ManualThrottle = this._ManualThrottle;
-            ViewModel.Throttle = this._Throttle;
-            ViewModel.CarPosition = this._CarPosition;
+            var racer = model as RacerViewModel;
+            racer.Name = this._Name;
+            racer.Position = this._Position;
+            racer.Time = this._Time;
+            racer.TimeAsString = this._TimeAsString;
+            racer.RaceProgress = this._RaceProgress;
+            racer.IsPlayer = this._IsPlayer;
+            racer.IsActive = this._IsActive;
+            racer.ManualThrottle = this._ManualThrottle;
+            racer.Throttle = this._Throttle;
+            racer.CarPosition = this._CarPosition;
         }
 
         /// <summary>

@@ -47,12 +47,12 @@ namespace Draterex
             {
                 // The card is spawned from the pool under racerImage and reset to its origin
                 // there.
-                var tunerCardPrefab = PathologicalGames.PoolManager.Pools["TunerCards"].Spawn(arg1, racerImage);
+                var tunerCard = PathologicalGames.PoolManager.Pools["TunerCards"].Spawn(arg1, racerImage);
 
-                if (tunerCardPrefab != null)
+                if (tunerCard != null)
                 {
-                    tunerCardPrefab.localPosition = Vector3.zero;
-                    var tunerStats = tunerCardPrefab.FindChild("tuners/tmr_stats_bg/upgrade numbers");
+                    tunerCard.localPosition = Vector3.zero;
+                    var tunerStats = tunerCard.FindChild("tuners/tmr_stats_bg/upgrade numbers");
                     // Each stat text child maps to TunerStats by index; TunerStats needs at least
                     // childCount entries.
                     for (int i = 0; i < tunerStats.childCount; i++)

@@ -26,7 +26,7 @@ namespace Draterex
         /// <summary>
         /// Prefix for every Easy Save key this service reads or writes.
         /// </summary>
-        private const string _fil = "tutorial?tag=";
+        private const string _keyPrefix = "tutorial?tag=";
         private List<TutorialSectionViewModel> _tutorialSequence = new List<TutorialSectionViewModel>();
         private string _currentTutorialStep;
         private bool _tutorialInProgress;
@@ -47,8 +47,8 @@ namespace Draterex
         public override void Setup() {
             base.Setup();
             // The progress count is restored only when a saved value exists; otherwise it stays 0.
-            if (ES2.Exists(_fil + ("tutorialProgress"))) {
-                _tutorialProgress = ES2.Load<int>(_fil + "tutorialProgress");
+            if (ES2.Exists(_keyPrefix + ("tutorialProgress"))) {
+                _tutorialProgress = ES2.Load<int>(_keyPrefix + "tutorialProgress");
             }
         }
 
@@ -60,7 +60,7 @@ namespace Draterex
             foreach (string key in (tutorials as JSONClass).keys) {
                 var child = tutorials[key];
                 _tutorialTriggers.Add(key, (string)child["Trigger"]);
-                _finishedTutorials.Add(key, ES2.Exists(_fil + ("tutorial_finished_" + key)) && ES2.Load<bool>(_fil + ("tutorial_finished_" + key)));
+                _finishedTutorials.Add(key, ES2.Exists(_keyPrefix + ("tutorial_finished_" + key)) && ES2.Load<bool>(_keyPrefix + ("tutorial_finished_" + key)));
                 tutorialOrder.Add(key);
             }
             // Every non-null focus change rechecks the triggers.
@@ -136,8 +136,8 @@ namespace Draterex
                 return;
             }
             _tutorialProgress++;
-            ES2.Save<int>(_tutorialProgress, _fil + "tutorialProgress");
-            ES2.Save<bool>(true, _fil + ("tutorial_finished_" + _currentTutorial.TutorialID));
+            ES2.Save<int>(_tutorialProgress, _keyPrefix + "tutorialProgress");
+            ES2.Save<bool>(true, _keyPrefix + ("tutorial_finished_" + _currentTutorial.TutorialID));
             _finishedTutorials[_currentTutorial.TutorialID] = true;
             CheckTriggers(MenuManager.MenuFocus.Identifier);
         }

@@ -173,9 +173,9 @@ public class UpdateRacers : RacerListView {
 
 		// Counts inactive racers. The clamp keeps active racers out of the first slots: with 2
 		// inactive and 6 labels, -1 becomes 2 and 9 becomes 5.
-		var activatedCount = racerModels.Where(racerModel => !racerModel.IsActive).ToList().Count;
+		var inactiveCount = racerModels.Where(racerModel => !racerModel.IsActive).ToList().Count;
 
-		position = Mathf.Clamp(position, activatedCount, racers.Count - 1);
+		position = Mathf.Clamp(position, inactiveCount, racers.Count - 1);
 
 		
     	// Making the label the last sibling draws it above the others while it moves.
@@ -190,7 +190,7 @@ public class UpdateRacers : RacerListView {
 
 	private int _tweenCount;
 
-	void RacerTweenUpdate(Vector2 obj)
+	void RacerTweenUpdate(Vector2 position)
 	{
 		 
 	}

@@ -89,16 +89,16 @@ namespace Draterex {
             base.InitializeViewModel(model);
             // The cast yields null if the model is not a ProgressiveStatViewModel, and the first
             // assignment would then throw; ViewModelType is what should keep the two in step.
-            var ViewModel = model as ProgressiveStatViewModel;
-            ViewModel.CurrentLevel = this._CurrentLevel;
-            ViewModel.MaxLevel = this._MaxLevel;
-            ViewModel.ProgressInLevel = this._ProgressInLevel;
-            ViewModel.NextLevelCost = this._NextLevelCost;
-            ViewModel.CurrentMaxLevel = this._CurrentMaxLevel;
-            ViewModel.Progression = this._Progression;
-            ViewModel.FirstLevelCost = this._FirstLevelCost;
-            ViewModel.LastLevelCost = this._LastLevelCost;
-            ViewModel.CostReference = this._CostReference;
+            var progressiveStat = model as ProgressiveStatViewModel;
+            progressiveStat.CurrentLevel = this._CurrentLevel;
+            progressiveStat.MaxLevel = this._MaxLevel;
+            progressiveStat.ProgressInLevel = this._ProgressInLevel;
+            progressiveStat.NextLevelCost = this._NextLevelCost;
+            progressiveStat.CurrentMaxLevel = this._CurrentMaxLevel;
+            progressiveStat.Progression = this._Progression;
+            progressiveStat.FirstLevelCost = this._FirstLevelCost;
+            progressiveStat.LastLevelCost = this._LastLevelCost;
+            progressiveStat.CostReference = this._CostReference;
         }
 
         /// <summary>

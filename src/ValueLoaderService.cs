@@ -10,7 +10,7 @@ public class ValueLoaderService : MonoBehaviour {
 	/// Resources/Settings file names. Lookups search them in this order, so an earlier file wins.
 	/// </summary>
 	private string[] _files = new string[]{"Drivers", "Cars"};
-	private List<JSONNode> valueDictionary = new List<JSONNode>();
+	private List<JSONNode> valueFiles = new List<JSONNode>();
 
 	public void Awake(){
 		_fileText = new string[_files.Length];
@@ -25,13 +25,13 @@ public class ValueLoaderService : MonoBehaviour {
 
 	private void LoadFiles(){
 
-		valueDictionary.Clear();
+		valueFiles.Clear();
 
 		for (int i =0; i < _files.Length; i++)
 		{
 			// Throws when the asset is missing or is not a TextAsset.
 			_fileText[i] = (Resources.Load("Settings/" + _files[i]) as TextAsset).text;
-			valueDictionary.Add(JSON.Parse(_fileText[i]));
+			valueFiles.Add(JSON.Parse(_fileText[i]));
 
 		}
 	}
@@ -67,9 +67,9 @@ public class ValueLoaderService : MonoBehaviour {
 		while(index != -1);
 
 		JSONNode returnValue = null;
-		for (int i =0; i < valueDictionary.Count; i++)
+		for (int i =0; i < valueFiles.Count; i++)
 		{
-			returnValue = valueDictionary[i];
+			returnValue = valueFiles[i];
 			if(returnValue != null){
 				for (int ii =0; ii < names.Count; ii++)
 				{

@@ -246,14 +246,14 @@ namespace Draterex
                     {
                         tunerCarUpgrades.AddRange(carStats.Stats.Select(stat => stat.CurrentLevel));
 
-                        switch ((int)TMRCore.Race.Difficulty)
+                        switch (TMRCore.Race.Difficulty)
                         {
-                            case 1:
-                                // Difficulty 1 gives one extra level at index 3 only.
+                            case Difficulty.Medium:
+                                // Medium gives one extra level at index 3 only.
                                 tunerCarUpgrades[3] += 1;
                                 break;
-                            case 2:
-                                // Difficulty 2 gives one extra level to every stat but the last,
+                            case Difficulty.Hard:
+                                // Hard gives one extra level to every stat but the last,
                                 // e.g. levels [2,2,2,2] become [3,3,3,2].
                                 for (var j = 0; j < tunerCarUpgrades.Count - 1; j++)
                                     tunerCarUpgrades[j] += 1;

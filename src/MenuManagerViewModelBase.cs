@@ -11,8 +11,7 @@ namespace Draterex
     public class MenuManagerViewModelBase : ViewModel
     {
         /// <summary>
-        /// P&lt;T&gt; is used as it stands; each field here is created in Bind with the name that
-        /// matches its plain-value property.
+        /// Each field here is created in Bind with the name that matches its plain-value property.
         /// </summary>
         private P<bool> _MenuActiveProperty;
         private P<SubMenuViewModel> _MenuFocusProperty;
